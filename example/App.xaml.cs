@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Example
+{
+    public partial class App : Application
+    {
+    }
+}
