@@ -1,5 +1,7 @@
 // Starts the stand-in servers on 127.0.0.1 until Enter is pressed (README: "Stand-in servers").
+// Arguments: the account, purchase and feedback ports (default 5101, 5102, 5103).
 using System;
+using System.Collections.Generic;
 
 namespace StubServers
 {
@@ -7,8 +9,16 @@ namespace StubServers
     {
         private static void Main(string[] args)
         {
-            Console.WriteLine("Stand-in servers running. Press Enter to stop.");
+            int Port(int index, int fallback) => args.Length > index ? int.Parse(args[index]) : fallback;
+            var servers = new List<StubServer>();
+            // Each server is added here as it is written.
+            foreach (var server in servers)
+            {
+                Console.WriteLine($"{server.GetType().Name}: {server.BaseAddress}");
+            }
+            Console.WriteLine("Press Enter to stop.");
             Console.ReadLine();
+            servers.ForEach(s => s.Dispose());
         }
     }
 }
