@@ -10,8 +10,10 @@ namespace StubServers
         private static void Main(string[] args)
         {
             int Port(int index, int fallback) => args.Length > index ? int.Parse(args[index]) : fallback;
-            var servers = new List<StubServer>();
-            // Each server is added here as it is written.
+            var servers = new List<StubServer>
+            {
+                // account: Port(0, 5101), purchase: Port(1, 5102), feedback: Port(2, 5103)
+            };
             foreach (var server in servers)
             {
                 Console.WriteLine($"{server.GetType().Name}: {server.BaseAddress}");

@@ -6,7 +6,7 @@ using CommonRegister.Models;
 using CommonRegister.Properties;
 using CommonRegister.ViewModels;
 using CommonRegister.Views;
-using TSICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace CommonRegister.Helpers
 {

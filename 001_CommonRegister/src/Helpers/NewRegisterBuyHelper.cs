@@ -49,6 +49,14 @@ namespace CommonRegister.Helpers
             _ = RegisterInteractivHelper.Instance;
         }
 
+        /// <summary>
+        /// 登录 ViewModel
+        /// </summary>
+        internal static LogonViewModel FactoryLogonViewModel()
+        {
+            return LogonViewModel;
+        }
+
         volatile static Window mj = null;
         /// <summary>
         /// 当前注册窗口

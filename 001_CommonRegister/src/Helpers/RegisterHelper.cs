@@ -1,9 +1,7 @@
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models;
 using CommonRegister.Views;
-using DllWrapper.Model;
 using DllWrapper.Register;
-using DllWrapper.Weblog;
 using Newtonsoft.Json;
 using System;
 using System.Globalization;

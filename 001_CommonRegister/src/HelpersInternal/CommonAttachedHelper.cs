@@ -361,6 +361,13 @@ namespace CommonRegister.HelpersInternal
 		/// changes.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		/// <summary>
+		/// 附加属性都是静态的，实例没有要初始化的状态
+		/// </summary>
+		private static void InitializeInstance(CommonAttachedHelper instance)
+		{
+		}
+
 		static CommonAttachedHelper()
 		{
 			// Registration order does not matter, because each field is independent. Each

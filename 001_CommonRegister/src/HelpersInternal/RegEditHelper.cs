@@ -1,5 +1,4 @@
 using CommonRegister.Helpers;
-using CommonRegister.Helpers.RegModelHelper;
 using CommonRegister.Models;
 using Microsoft.Win32;
 using System;
@@ -12,6 +11,10 @@ namespace CommonRegister.HelpersInternal
     internal class RegEditHelper
     {
         internal static readonly string ReginfoKey = @"ReginfoKey";
+        /// <summary>
+        /// 旧版"全部注册"的注册表值名
+        /// </summary>
+        internal static readonly string RegAll = @"RegAll";
         internal static string ProductInfoPath => $@".\{((ProductInfo)(ResourceDictionaryHelper.ProductInfo)).Brand}\{((ProductInfo)(ResourceDictionaryHelper.ProductInfo)).Product}";
         /// <summary>
         /// On a 64-bit OS a 32-bit process would be redirected to the WOW6432Node view, so the

@@ -130,6 +130,14 @@ namespace CommonRegister.Models
         /// True if a password passes the old-code check, even with no token. Otherwise a non-blank
         /// access_token is required.
         /// </summary>
+        /// <summary>
+        /// 显示登录数据的视图类型
+        /// </summary>
+        internal System.Type GetSelfViewType()
+        {
+            return typeof(Views.ViewControls.LogonView);
+        }
+
         public bool IsRegisted
         {
             get

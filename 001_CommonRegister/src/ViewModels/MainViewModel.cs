@@ -18,7 +18,6 @@ using WrapperEvent = DllWrapper.Register.CheckRegisterValidEventHandler;
 using RegisterResult = DllWrapper.Register.RegisterResult;
 using RegisterWrapper = DllWrapper.Register.RegisterWrapper;
 using TS.MvvmLight;
-using DllWrapper;
 using System.Threading;
 
 namespace CommonRegister.ViewModels

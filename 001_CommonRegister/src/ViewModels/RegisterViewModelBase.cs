@@ -44,9 +44,17 @@ namespace CommonRegister.ViewModels
     /// Adds per-operation lifecycle notifications on top of the static subscriber delegates.
     /// ViewData must be set before any run method is called, because every step dereferences it.
     /// </summary>
-    class RegisterViewModelBase<T> : RegisterViewModelBase where T : ViewDataBase
+    class RegisterViewModelBase<T> : RegisterViewModelBase where T : ViewDataBase, new()
     {
         public T ViewData { get; protected set; }
+
+        /// <summary>
+        /// 创建视图数据
+        /// </summary>
+        protected void BindPropChange()
+        {
+            ViewData = new T();
+        }
 
 
         /// <summary>

@@ -19,11 +19,7 @@ using System.Windows.Threading;
 using CommonRegister.Helpers;
 using CommonRegister.HelpersInternal;
 using CommonRegister.ViewModels;
-using DllWrapper;
-using DllWrapper.FeedBack;
-using TSICSharpCode.SharpZipLib.Checksums;
-using TSICSharpCode.SharpZipLib.Zip;
-using TSICSharpCode.SharpZipLib.Zip.Compression;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace CommonRegister.Views
 {

@@ -2,10 +2,6 @@ using CommonRegister.Enums;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
-using IxviDor.Base.Delegates;
-using IxviDor.BrowserHoster;
-using IxviDor.BrowserHoster.ExecuteJs.Base;
-using IxviDor.Logger.Helpers;
 using System.Linq;
 using System.Windows;
 
@@ -75,9 +71,9 @@ namespace CommonRegister.ViewModels.NewRegister
                     {
                         if (responsejson != null)
                         {
-                            // Newest orders come first. A response with a null orders list would
-                            // throw here.
-                            ViewData.OrdersData = responsejson.orders.OrderByDescending(x => x.create_time).ToArray();
+                            // Newest orders come first. A response with a null orders list gives
+                            // no orders.
+                            ViewData.OrdersData = responsejson.orders?.OrderByDescending(x => x.create_time).ToArray();
                         }
                         else
                         {

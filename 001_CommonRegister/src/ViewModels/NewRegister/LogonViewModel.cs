@@ -21,6 +21,11 @@ namespace CommonRegister.ViewModels.NewRegister
     /// </summary>
     class LogonViewModel: RegisterViewModelBase<LogonViewData>
     {
+        public LogonViewModel()
+        {
+            this.BindPropChange();
+        }
+
         /// <summary>
         /// Device lists in the registry are keyed by the Base64 of the account uid, so this key
         /// only gives the right value after ViewData.UserInfo has been set for the signed-in
@@ -59,7 +64,7 @@ namespace CommonRegister.ViewModels.NewRegister
                 if (ConvertHelper.Decrypt(reginfo) == reginfo)
                 {
                     // 未加密的旧版注册信息，从旧接口读取
-                    ViewData.UserInfo = new LogonResponseData();
+                    ViewData.UserInfo = new LogonResponseData { auth = new LogonAuthData() };
                     ViewData.UserInfo.email = Weblog.Instance().GetRegEmail();
                     ViewData.UserInfo.Password = Weblog.Instance().GetRegCode();
                     ViewData.UserInfo.auth.expire_time = Weblog.Instance().GetExpiresTime();
@@ -197,6 +202,7 @@ namespace CommonRegister.ViewModels.NewRegister
                 if (responseData == null)
                 {
                     LogHelper.WriteLog("登录返回数据为空");
+                    return;
                 }
                 // Password and RegisterPCID are kept so that AutoLogon can sign in again and check
                 // that the data belongs to this computer.

@@ -1,9 +1,7 @@
 using CommonRegister.Helpers;
 using CommonRegister.Models.HttpJsons;
 using CommonRegister.ViewModels.NewRegister;
-using Newtonsoft.Json.Linq;
 using RegisterBuyMvvmLightLibs;
-using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -15,6 +13,19 @@ namespace CommonRegister.Views.ViewControls
     public partial class AccountOrders : ViewControlBase
     {
         AccountInfoViewModel vm;
+
+        public AccountOrders()
+        {
+            InitializeComponent();
+            vm = NewRegisterBuyHelper.AccountInfoViewModel;
+            ctlNoData.Retry += Refresh;
+        }
+
+        protected override void OnViewLoad()
+        {
+            base.OnViewLoad();
+            Refresh();
+        }
 
         /// <summary>
         /// Logs the "account" view event on every refresh, but requests orders only when a user is
@@ -73,7 +84,7 @@ namespace CommonRegister.Views.ViewControls
                     ic.ItemsSource = orders;
                 else
                 {
-                    LogHelper.WriteLog(Language.StrHttpGetAccountOrderResponseError);
+                    LogHelper.WriteLog(Properties.Language.StrHttpGetAccountOrderResponseError);
 
                     ic.ItemsSource = null;
                 }

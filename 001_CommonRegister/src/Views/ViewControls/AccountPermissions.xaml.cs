@@ -2,9 +2,7 @@ using CommonRegister.Helpers;
 using CommonRegister.Models;
 using CommonRegister.Models.HttpJsons;
 using CommonRegister.ViewModels.NewRegister;
-using Newtonsoft.Json.Linq;
 using RegisterBuyMvvmLightLibs;
-using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -16,6 +14,19 @@ namespace CommonRegister.Views.ViewControls
     public partial class AccountPermissions : ViewControlBase
     {
         AccountInfoViewModel vm;
+
+        public AccountPermissions()
+        {
+            InitializeComponent();
+            vm = NewRegisterBuyHelper.AccountInfoViewModel;
+            ctlNoData.Retry += Refresh;
+        }
+
+        protected override void OnViewLoad()
+        {
+            base.OnViewLoad();
+            Refresh();
+        }
 
         /// <summary>
         /// The permissions request is sent only when a user is signed in; the "account" view event

@@ -13,6 +13,11 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class AccountView : ViewControlBase
     {
+        public AccountView()
+        {
+            InitializeComponent();
+        }
+
         protected override void OnViewLoad()
         {
             base.OnViewLoad();

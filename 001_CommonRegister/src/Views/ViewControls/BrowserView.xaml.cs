@@ -1,6 +1,7 @@
 using CommonRegister.Helpers;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Web;
+using CommonRegister.Web.JSObj;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,6 +21,16 @@ namespace CommonRegister.Views.ViewControls
         /// refresh.
         /// </summary>
         protected bool _gaUploadFlag;
+
+        public BrowserView(BuyObjForScript buyObj, double webHeight)
+        {
+            InitializeComponent();
+            browser.ObjectForScripting = buyObj;
+            gridWeb.Height = webHeight;
+            btn_close.Click += (s, e) => CloseParentWindow();
+            browser.NavigateSuccess += Browser_NavigateSuccess;
+            browser.NavigateError += Browser_NavigateError;
+        }
         public override void OpenUrl(string url)
         {
             // Taken before any reset so the reported time covers the whole load.

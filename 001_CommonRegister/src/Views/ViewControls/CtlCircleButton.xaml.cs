@@ -9,6 +9,12 @@ namespace CommonRegister.Views.ViewControls
     /// </summary>
     public partial class CtlCircleButton : ViewControlBase
     {
+        public CtlCircleButton()
+        {
+            InitializeComponent();
+            SizeChanged += CtlCircleButton_SizeChanged;
+        }
+
         /// <summary>
         /// Re-clips on every size change so the circle matches the new bounds.
         /// </summary>

@@ -42,6 +42,22 @@ namespace CommonRegister.Views.ViewControls
             _code = string.Empty;
         }
 
+        public LogonView()
+        {
+            InitializeComponent();
+            vm = NewRegisterBuyHelper.LogonViewModel;
+        }
+
+        /// <summary>
+        /// 预填邮箱和注册码，在视图加载时填入
+        /// </summary>
+        public LogonView(string mail, string code) : this()
+        {
+            _mail = mail ?? string.Empty;
+            _code = code ?? string.Empty;
+            _viewLoadAtAutoFill = true;
+        }
+
         protected override void OnViewLoad()
         {
             base.OnViewLoad();

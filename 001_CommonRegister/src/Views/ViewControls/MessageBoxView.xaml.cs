@@ -3,7 +3,6 @@ namespace CommonRegister.Views.ViewControls
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
-    using TS.WPF;
 
     /// <summary>
     /// 确定消息框
@@ -14,6 +13,23 @@ namespace CommonRegister.Views.ViewControls
         /// 是否确定
         /// </summary>
         public bool? DialogResult { get; private set; }
+
+        public MessageBoxView(string title, string message, string tip)
+        {
+            InitializeComponent();
+            txttitle.Text = title;
+            txtmsg.Text = message;
+            txttip.Text = tip;
+            txttip.Visibility = string.IsNullOrEmpty(tip) ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        /// <summary>
+        /// 关闭按钮：不做选择
+        /// </summary>
+        private void Btn_close_Click(object sender, RoutedEventArgs e)
+        {
+            this.CloseParentWindow();
+        }
 
         /// <summary>
         /// 视图控件加载

@@ -2,7 +2,6 @@ using CommonRegister.Enums;
 using CommonRegister.Helpers;
 using CommonRegister.HelpersInternal;
 using CommonRegister.Models;
-using CommonRegister.Models.AppDebug;
 using CommonRegister.ViewModels;
 using System;
 using System.Collections.Generic;
