@@ -296,19 +296,17 @@ namespace CommonRegister.Helpers
         public static void AutoCheckRegisterState(CultureInfo culture, string productName, Window winOwner)
         {
             SetInfos(culture, productName);
+            // The flag, culture and owner are set before the check is started, so a result raised
+            // synchronously inside CheckRegisterInfoValid still opens the prompt window.
+            IsAutoCheck = true;
+            _languageTP = culture;
+            _owner = winOwner;
             var regWrapper = RegisterWrapper.Instance();
             // Removing the handler before adding it keeps repeated start-up calls from subscribing
             // it more than once. If it were subscribed twice, one result would open two windows.
             regWrapper.CheckRegisterValidEvent -= new CheckRegisterValidEventHandler(RegisterHelper_CheckRegisterValidEvent);
             regWrapper.CheckRegisterValidEvent += new CheckRegisterValidEventHandler(RegisterHelper_CheckRegisterValidEvent);
             regWrapper.CheckRegisterInfoValid(false);
-
-            // The flag is set after the check is started. If the event is raised synchronously
-            // inside CheckRegisterInfoValid, the handler still sees the earlier value and shows no
-            // window.
-            IsAutoCheck = true;
-            _languageTP = culture;
-            _owner = winOwner;
         }
 
         private static void RegisterHelper_CheckRegisterValidEvent(object sender, RegisterResult state)

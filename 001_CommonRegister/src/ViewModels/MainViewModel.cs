@@ -88,7 +88,7 @@ namespace CommonRegister.ViewModels
 
         private ImageSource _imgSmallErrorSource;
 
-        private Visibility _isUnRgVisible;
+        private Visibility _isUnRgVisible = Visibility.Collapsed;
 
         private Visibility _isRgBtnVisible;
 
@@ -261,9 +261,9 @@ namespace CommonRegister.ViewModels
             }
         }
 
-        private bool _isEmailAddressEnable;
+        private bool _isEmailAddressEnable = true;
 
-        private bool _isRgCodeEnable;
+        private bool _isRgCodeEnable = true;
 
         public bool IsEmailAddressEnable
         {
@@ -285,7 +285,7 @@ namespace CommonRegister.ViewModels
             }
         }
 
-        private RegisterInfoModel _infoModel = null;
+        private RegisterInfoModel _infoModel = new RegisterInfoModel();
 
         public RegisterInfoModel InfoModel
         {
@@ -655,7 +655,7 @@ namespace CommonRegister.ViewModels
         private void ChangeAccount(object para)
         {
             RgState = RegisterState.CanRegister;
-            WelcomeString = string.Format(Application.Current.TryFindResource("Product_Install_Welcome").ToString(),Application.Current.TryFindResource("APPlicationName").ToString());
+            WelcomeString = string.Format(Application.Current.TryFindResource("Product_Install_Welcome").ToString(),Application.Current.TryFindResource("ProductName").ToString());
             SetUnRegisterState();
         }
 
@@ -705,7 +705,7 @@ namespace CommonRegister.ViewModels
                 sb.Append("设置用户信息：EmailAddress->" + InfoModel.RegisterEmail + ";RegisterCode->" + MaskRegisterCode(regVersion) + Environment.NewLine);
 
                 sb.Append(string.Format("已绑定设备:{0} 已使用PC:{1}", usedDeviceCount, usedPCCount));
-                sb.Append(string.Format("授权设备/PC最大数量:{0}/{1} 时间到期{2} 授权类型{3}", licenceInfo.DeviceLimit, licenceInfo.ExpireTime, licenceInfo.PCLimit, licenceInfo.TimeLimit));
+                sb.Append(string.Format("授权设备/PC最大数量:{0}/{1} 时间到期{2} 授权类型{3}", licenceInfo.DeviceLimit, licenceInfo.PCLimit, licenceInfo.ExpireTime, licenceInfo.TimeLimit));
 
                 RegisterHelper.WriteLog(sb.ToString());
 
