@@ -9,7 +9,7 @@ namespace DllWrapper.FeedBack
 {
     public class FeedBack
     {
-        /// <summary>Base address of the feedback server, for example http://127.0.0.1:5003/.</summary>
+        /// <summary>Base address of the feedback server, for example http://127.0.0.1:5103/.</summary>
         public static string ServerAddress { get; set; } = Environment.GetEnvironmentVariable("FEEDBACK_SERVER");
 
         /// <summary>Sends the feedback; true only when the server took it.</summary>

@@ -13,6 +13,7 @@ namespace StubServers
             var servers = new List<StubServer>
             {
                 // account: Port(0, 5101), purchase: Port(1, 5102), feedback: Port(2, 5103)
+                new FeedbackServer(Port(2, 5103), "feedback-received"),
             };
             foreach (var server in servers)
             {

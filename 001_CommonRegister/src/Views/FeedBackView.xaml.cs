@@ -115,7 +115,7 @@ namespace CommonRegister.Views
             }
             // Texts are captured before the task starts so the worker does not read WPF controls.
             var emailText = emailTbox.Text;
-            var contentext = "客户描述：" + feedBackContentTxt1.Text + "," + "客户邮箱：" + feedBackContentTxt2.Text + "，联系信息：" + _info;
+            var contentext = "客户描述：" + feedBackContentTxt1.Text + "," + feedBackContentTxt2.Text + "," + "客户邮箱：" + emailText + "，联系信息：" + _info;
 
             // Read here on the UI thread, because the background task may not touch the CheckBox.
             var ischeckLog = logsCheckBox.IsChecked.Value;
@@ -158,8 +158,9 @@ namespace CommonRegister.Views
                                                   DirectoryInfo logDir = new DirectoryInfo(logPath);
                                                   logDir.CreateSubdirectory("TempFiles");
                                                   // Only .zip files in logPath are copied into the
-                                                  // staging folder.
-                                                  FeedBackHelper.CopyFile(logPath, targetPath, @"\*.zip");
+                                                  // staging folder (the filter is matched against
+                                                  // the file's extension).
+                                                  FeedBackHelper.CopyFile(logPath, targetPath, ".zip");
 
                                                   if (imgNameFileList.Count > 0)
                                                   {
