@@ -231,7 +231,7 @@ namespace CommonRegister.Helpers
         {
             get
             {
-                return CurrentCulture != null && GetCurrentLangugeFlag() == "16";
+                return CurrentCulture != null && GetCurrentLangugeFlag() == "ar";
             }
         }
         #region 运维设定值

@@ -355,19 +355,19 @@ namespace CommonRegister.HelpersInternal
 			SetAttachedValue(obj, DockProperty, value);
 		}
 		/// <summary>
-		/// Every property is registered with Inherits, so a value set on one element applies to all
-		/// of its descendants in the element tree until one of them sets its own. Every property
-		/// also has AffectsRender, which schedules a re-render of the element whenever its value
-		/// changes.
-		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		/// <summary>
 		/// 附加属性都是静态的，实例没有要初始化的状态
 		/// </summary>
 		private static void InitializeInstance(CommonAttachedHelper instance)
 		{
 		}
 
+		/// <summary>
+		/// Every property is registered with Inherits, so a value set on one element applies to all
+		/// of its descendants in the element tree until one of them sets its own. Every property
+		/// also has AffectsRender, which schedules a re-render of the element whenever its value
+		/// changes.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		static CommonAttachedHelper()
 		{
 			// Registration order does not matter, because each field is independent. Each
