@@ -18,8 +18,7 @@ namespace Tests
     public class LanguageFilesTests
     {
         // Looked up but not language strings: written by RegisterHelper.SetInfos / host-supplied.
-        // APPlicationName (MainViewModel.ChangeAccount) is written by nothing; see the report.
-        static readonly string[] NotLanguageKeys = { "APPlicationName" };
+        static readonly string[] NotLanguageKeys = { };
 
         [Fact]
         public void EveryKeyTheLibraryLooksUp_IsInDefaultAndChinese()
