@@ -12,7 +12,8 @@ namespace StubServers
             int Port(int index, int fallback) => args.Length > index ? int.Parse(args[index]) : fallback;
             var servers = new List<StubServer>
             {
-                // account: Port(0, 5101), purchase: Port(1, 5102), feedback: Port(2, 5103)
+                new AccountServer(Port(0, 5101)),
+                // purchase: Port(1, 5102), feedback: Port(2, 5103)
             };
             foreach (var server in servers)
             {

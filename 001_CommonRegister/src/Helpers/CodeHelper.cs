@@ -11,9 +11,9 @@ namespace CommonRegister.Helpers
         static internal bool IsOldVertifyCode(string code)
         {
             // The old layout is five dash-separated groups of 6, 6, 6, 6 and 8 characters, with no
-            // check on which characters are used.
-            var codes = code.Split('-');
-            if (codes.Count() != 5) return false;
+            // check on which characters are used. No code (null) is no layout.
+            var codes = code?.Split('-');
+            if (codes?.Count() != 5) return false;
             if (codes[0].Length != 6) return false;
             if (codes[1].Length != 6 || codes[2].Length != 6) return false;
             if (codes[3].Length != 6) return false;
@@ -28,8 +28,8 @@ namespace CommonRegister.Helpers
         {
             // The new layout is five groups of exactly 5 characters, so 25 characters plus 4
             // dashes make 29 in total.
-            var codes = code.Split('-');
-            if (codes.Count() != 5) return false;
+            var codes = code?.Split('-');
+            if (codes?.Count() != 5) return false;
             var newCodes = codes;
             for (int i = 0; i < newCodes.Length; i++)
             {

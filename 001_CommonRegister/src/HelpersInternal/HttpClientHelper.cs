@@ -39,11 +39,16 @@ namespace CommonRegister.HelpersInternal
         }
 
         /// <summary>
-        /// 带登录 Token 的 GET 请求
+        /// 带登录 Token 的 GET 请求；服务拒绝时 onData 收到 null（调用者据此清空数据或退出登录），网络异常时不回调
         /// </summary>
         internal static int GetInfo<TResp>(string token, string api, object query, Action<TResp> onData)
         {
-            return Send(new HttpRequestMessage(HttpMethod.Get, GetUrl(api)), "Token " + token, onData);
+            var code = Send(new HttpRequestMessage(HttpMethod.Get, GetUrl(api)), "Token " + token, onData);
+            if (code != 0 && code != (int)EnumResultType.NetworkError)
+            {
+                onData?.Invoke(default(TResp));
+            }
+            return code;
         }
 
         /// <summary>

@@ -127,10 +127,6 @@ namespace CommonRegister.Models
             }
         }
         /// <summary>
-        /// True if a password passes the old-code check, even with no token. Otherwise a non-blank
-        /// access_token is required.
-        /// </summary>
-        /// <summary>
         /// 显示登录数据的视图类型
         /// </summary>
         internal System.Type GetSelfViewType()
@@ -138,6 +134,10 @@ namespace CommonRegister.Models
             return typeof(Views.ViewControls.LogonView);
         }
 
+        /// <summary>
+        /// True if a password passes the old-code check, even with no token. Otherwise a non-blank
+        /// access_token is required.
+        /// </summary>
         public bool IsRegisted
         {
             get

@@ -76,8 +76,8 @@ namespace CommonRegister.Views.ViewControls
         {
             //显示会员卡信息
             var permission = vm.ViewData.PermissionsData;
-            // Null and empty lists both clear the items; the no-data panel's visibility is not
-            // changed here.
+            // Null and empty lists both clear the items and show the no-data panel with its retry.
+            ctlNoData.Visibility = permission != null && permission.Length > 0 ? Visibility.Collapsed : Visibility.Visible;
             if (permission != null)
             {
                 if (permission.Length > 0)
