@@ -62,6 +62,14 @@ namespace CommonRegister.Views.ViewControls
             accountInfoViewModel.GetAccountPermissions(token);
         }
 
+        /// <summary>
+        /// 关闭账户中心（窗口自己的关闭按钮在加载时隐藏）
+        /// </summary>
+        private void Btn_close_Click(object sender, RoutedEventArgs e)
+        {
+            CloseParentWindow();
+        }
+
         private void Button_ChangeAccount_Click(object sender, RoutedEventArgs e)
         {
             CommonUrlAction.OnGACollect("RegisterBusy", "SignOut", string.Empty);
