@@ -12,6 +12,7 @@ namespace StubServers
             int Port(int index, int fallback) => args.Length > index ? int.Parse(args[index]) : fallback;
             var servers = new List<StubServer>();
             // Each server is added here as it is written.
+            servers.Add(new PurchaseServer(Port(1, 5102)));
             foreach (var server in servers)
             {
                 Console.WriteLine($"{server.GetType().Name}: {server.BaseAddress}");

@@ -23,6 +23,16 @@ namespace IxdeNia.Services
         public static ShoppingCart _shoppingCart = new ShoppingCart();
 
         /// <summary>
+        /// 向服务器下单
+        /// </summary>
+        private BuyProductcComboServer(Combo combo, string phone, string verify, string discount, bool isflush)
+        {
+            address = "order/cart";
+            _paramenter = new Dictionary<string, string>();
+            InitServer(combo, phone, verify, discount, isflush);
+        }
+
+        /// <summary>
         /// 实例
         /// </summary>
         /// <param name="combo">套餐信息</param>

@@ -17,6 +17,15 @@ namespace IxdeNia.Services
         /// </summary>
         public static OrderInformation OrderInformation { get; set; }
 
+        /// <summary>
+        /// 向服务器查询订单支付结果
+        /// </summary>
+        private PayYesOrderDetailSever(string token)
+        {
+            _address = "order/detail";
+            InitServer(token);
+        }
+
         public static PayYesOrderDetailSever GetInstance(string token)
         {
            

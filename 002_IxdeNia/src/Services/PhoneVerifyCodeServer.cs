@@ -12,6 +12,16 @@ namespace IxdeNia.Services
         public static string _serverStatusCode { get; set; } = "";
         public static string _massage { get; set; } = "";
 
+        /// <summary>
+        /// 向服务器请求发送验证码
+        /// </summary>
+        private PhoneVerifyCodeServer(string phone)
+        {
+            address = "sms/code";
+            _paramenter = new Dictionary<string, string>();
+            InitServer(phone);
+        }
+
         public static PhoneVerifyCodeServer GetInstance(string phone)
         {
             return new PhoneVerifyCodeServer(phone);

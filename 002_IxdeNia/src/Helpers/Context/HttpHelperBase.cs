@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Net;
-using TS.Base.Entity.Purchase;
 using System.Security.Cryptography.X509Certificates;
 
 namespace IxdeNia.Helpers.Context
