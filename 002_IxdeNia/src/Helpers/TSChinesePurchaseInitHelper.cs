@@ -110,10 +110,9 @@ namespace IxdeNia.Helpers
             // style dictionaries below are still loaded.
             try
             {
-                // This is a relative path with no assembly part. It is resolved against the
-                // application's base URI, so the file must be reachable from the host
-                // application's location.
-                var dicUri = new Uri("TSPurchaseRes/TextLanguage/IxdeNiaChineseLanguage.xaml", UriKind.RelativeOrAbsolute);
+                // Pack-style relative URI with the assembly part, like the style dictionaries below,
+                // so the text dictionary shipped in IxdeNia is found whatever the host is.
+                var dicUri = new Uri("IxdeNia;component/TSPurchaseRes/TextLanguage/IxdeNiaChineseLanguage.xaml", UriKind.RelativeOrAbsolute);
                 // This throws if there is no running WPF Application (Application.Current is
                 // null). The catch below turns that into a log entry.
                 Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = dicUri });
@@ -265,11 +264,11 @@ namespace IxdeNia.Helpers
                     }
                     if (em.TextboBoxCornerRadius >= 1)
                     {
-                        TSResourceResetHelper.SetWinCornerRadius(new CornerRadius(em.TextboBoxCornerRadius));
+                        TSResourceResetHelper.SetTextboBoxCornerRadius(new CornerRadius(em.TextboBoxCornerRadius));
                     }
                     if (em.ButtonCornerRadius >= 1)
                     {
-                        TSResourceResetHelper.SetWinCornerRadius(new CornerRadius(em.ButtonCornerRadius));
+                        TSResourceResetHelper.SetButtonCornerRadius(new CornerRadius(em.ButtonCornerRadius));
                     }
                     // Values below 1 keep the default title height, so 0 cannot be used to hide
                     // the title bar.

@@ -32,6 +32,17 @@ namespace IxdeNia.Helpers
             // would rebuild with the old Pid.
             AidedBase.InitData(); 
         }
+
+        /// <summary>
+        /// 设置购买服务的基础地址，各服务的接口路径相对它
+        /// </summary>
+        /// <param name="address">基础地址，如 https://host/</param>
+        /// <param name="isTest">是否为测试接口，价格窗口据此显示测试文字</param>
+        public static void SetPurchaseServiceAddress(string address, bool isTest = false)
+        {
+            AidedBase.ServiceBaseAddress = address;
+            AidedBase.ApiIsTest = isTest;
+        }
          
         /// <summary>
         /// This raises the first-start flag in GAHelpers. Any exception is logged and swallowed, so

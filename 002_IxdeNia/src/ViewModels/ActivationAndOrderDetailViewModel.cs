@@ -19,6 +19,15 @@ namespace IxdeNia.ViewModels {
         /// </summary>
         private Thread activationThread;
 
+        /// <summary>
+        /// 显示已支付的订单并开始自动激活
+        /// </summary>
+        /// <param name="order">订单信息</param>
+        public ActivationAndOrderDetailViewModel(OrderInformation order)
+        {
+            InitOrderDetail(order);
+        }
+
         public double _titleHeight => TSResourceResetHelper.TitleHeight;
 
         private ToastType _currentModeType;

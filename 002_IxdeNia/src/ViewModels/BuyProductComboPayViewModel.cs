@@ -356,9 +356,9 @@ namespace IxdeNia.ViewModels
                     return new byte[0];
                 }
 
-                // Everything after the "string," marker plus 3 characters is decoded as Base64. If
-                // the marker is missing, IndexOf gives -1, so decoding starts at index 2.
-                int beginPos = body.IndexOf("string,") + 3;
+                // Everything after the first comma (the end of a "data:image/png;base64," prefix) is
+                // decoded as Base64. Without a comma, IndexOf gives -1, so the whole body is decoded.
+                int beginPos = body.IndexOf(",") + 1;
                 _bytes = Convert.FromBase64String(body.Substring(beginPos, body.Length - beginPos));
             }
             catch (Exception e)

@@ -125,6 +125,29 @@ namespace IxdeNia.ViewModels
         #endregion
         #endregion
 
+        #region 构造
+        /// <summary>
+        /// 打开价格窗口：第一页、按钮可用、条款和选中样式取 AidedBase 保存的默认值，填回上次的手机号和优惠码，开始加载产品
+        /// </summary>
+        public PriceAndOrderCreationViewModel()
+        {
+            // One product slot of the view: the item width 180 plus its right margin 10.
+            _marginNumber = 190;
+            _currentPage = 1;
+            // The field, not the property, so opening the window sends no terms event to GA.
+            _isAcceptTerms = AidedBase.AcceptTerms;
+            IsComboCheckedType = AidedBase.ComboIsCheckedType;
+            IsSubmitBtnIsEnabled = true;
+            ListPageBtnIsEnabled = true;
+            IsEnabledVerifyCode = true;
+            IsProductCombosDefault = true;
+            _userPhoneStr = AidedBase.OldPhone;
+            _discountCode = AidedBase.OldDiscount;
+            IsRebateCode = !string.IsNullOrEmpty(_discountCode);
+            InitProduct();
+        }
+        #endregion
+
         #region 属性
         /// <summary> 是否同意条款 </summary>
         public bool IsAcceptTerms
@@ -837,9 +860,9 @@ namespace IxdeNia.ViewModels
         {
             //6-12个数字
             var regex = new Regex(@"^[0-9]{6,12}$");
-            // Null counts as empty and fails the rule, so an empty discount code blocks submit
-            // too.
-            if (regex.IsMatch(code ?? string.Empty))
+            // The discount code is optional: null or empty passes, anything else must be 6-12
+            // digits.
+            if (string.IsNullOrEmpty(code) || regex.IsMatch(code))
             {
                 IsSubmitError = false;
                 IsDiscountCodeError = false;

@@ -1,4 +1,5 @@
 using System.Windows;
+using IxdeNia.Helpers;
 
 namespace IxdeNia.Views.LinkText
 {
@@ -7,6 +8,13 @@ namespace IxdeNia.Views.LinkText
     /// </summary>
     public partial class WinMessageForm : Window
     {
+        public WinMessageForm()
+        {
+            InitializeComponent();
+            TSResourceResetHelper.SetWinFontFamily(this);
+            MouseLeftButtonDown += (s, e) => DragMove();
+        }
+
         /// <summary>
         /// 取消
         /// </summary>
