@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
 using IxdeNia.Helpers.Context;
+using IxdeNia.Models;
+using IxdeNia.Services;
 using StubServers;
 using Xunit;
 
@@ -33,6 +36,14 @@ namespace Tests.IxdeNia
             {
                 AidedBase.ServiceBaseAddress = Server.BaseAddress;
             }
+        }
+
+        /// <summary>Asks the stand-in for a code for the phone and orders the recommended product with it.</summary>
+        public BuyProductcComboServer Order(string phone, out Combo combo)
+        {
+            combo = ProductComboServer.GetInstance()._getCombos.First(c => c.Recommend == 1);
+            PhoneVerifyCodeServer.GetInstance(phone);
+            return BuyProductcComboServer.GetInstance(combo, phone, Server.LastCodeSentTo(phone));
         }
 
         public void Dispose()
