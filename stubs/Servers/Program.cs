@@ -10,9 +10,12 @@ namespace StubServers
         private static void Main(string[] args)
         {
             int Port(int index, int fallback) => args.Length > index ? int.Parse(args[index]) : fallback;
+            var servers = new List<StubServer>
+            {
                 new AccountServer(Port(0, 5101)),
                 new PurchaseServer(Port(1, 5102)),
                 new FeedbackServer(Port(2, 5103), "feedback-received"),
+            };
             foreach (var server in servers)
             {
                 Console.WriteLine($"{server.GetType().Name}: {server.BaseAddress}");
