@@ -123,10 +123,11 @@ namespace CommonRegister.Views.ViewControls
         private void Btn_register_Click(object sender, RoutedEventArgs e)
         {
             this.EnableUI(false);
-            // Clears the error marks on both fields before a new attempt; OnViewShowResult sets
+            // Clears the error marks and the failure text before a new attempt; OnViewShowResult sets
             // them again on failure.
             CommonAttachedHelper.SetBoolValue(txtEmail, false);
             CommonAttachedHelper.SetBoolValue(txtCode, false);
+            this.tbTips.Text = string.Empty;
             CommonUrlAction.OnGACollect(Str._logon, Str._view_click_logon_logonon, string.Empty);
             // Stored in the static fields before the request, so a reload while it runs can show
             // the same values; both are trimmed before validation.
@@ -186,6 +187,9 @@ namespace CommonRegister.Views.ViewControls
                 case EnumResultType.VertifyCodeError:
                     this.txtCode.Focus();
                     CommonAttachedHelper.SetBoolValue(this.txtCode, true);
+                    break;
+                default:
+                    this.tbTips.Text = this.TryFindResource("LogonFailedInfo") as string;
                     break;
             }
         }
