@@ -1,6 +1,6 @@
 // Stand-in for the purchase service (billing) that IxdeNia's services call through AidedBase's base address:
 // the product list (from Data/products.json), SMS verification codes, order creation (cart with a payment
-// QR code) and the order status. Every order answers unpaid; only MarkPaid, called in-process by a test,
+// QR code), the order status, and a plain purchase page (Data/buy.html) for the library's browser. Every order answers unpaid; only MarkPaid, called in-process by a test,
 // marks one paid. No request, setting, date or file can.
 using System;
 using System.Collections.Generic;
@@ -25,6 +25,7 @@ namespace StubServers
         private const string SmsPath = "/sms/code";
         private const string CartPath = "/order/cart";
         private const string DetailPath = "/order/detail";
+        private const string PagePath = "/buy";
 
         // Status values IxdeNia's Resource and CommonConstBase compare with.
         private const string CodeSent = "200";
@@ -48,6 +49,8 @@ namespace StubServers
         }
 
         private static string ProductsFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "products.json");
+
+        private static string PageFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "buy.html");
 
         /// <summary>The last SMS code sent to the phone (the phone's inbox), or null.</summary>
         public string LastCodeSentTo(string phone)
@@ -105,6 +108,9 @@ namespace StubServers
                     return;
                 case DetailPath:
                     Reply(response, 200, OrderStatus(query["TOKEN"], request.Headers["Authorization"]));
+                    return;
+                case PagePath:
+                    Reply(response, 200, File.ReadAllText(PageFile, Encoding.UTF8), "text/html");
                     return;
                 default:
                     Reply(response, 404, "", "text/plain");
