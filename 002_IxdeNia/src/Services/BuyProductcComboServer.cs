@@ -192,7 +192,7 @@ namespace IxdeNia.Services
                 string filePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"conf\TSEmbeddedSurface.ini");
                 if (File.Exists(filePath))
                 {
-                    FileStream fileStream = new FileStream(filePath, FileMode.Open);
+                    FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                     string jsonstr = new StreamReader(fileStream, Encoding.GetEncoding("utf-8"), true).ReadToEnd();
                     fileStream.Close();
 
