@@ -10,7 +10,7 @@ namespace DllWrapper.FeedBack
     public class FeedBack
     {
         /// <summary>Base address of the feedback server, for example http://127.0.0.1:5103/.</summary>
-        public static string ServerAddress { get; set; } = Environment.GetEnvironmentVariable("FEEDBACK_SERVER");
+        public static string ServerAddress { get; set; }
 
         /// <summary>Sends the feedback; true only when the server took it.</summary>
         public static bool SendMail(int pid, string email, string content, string zipPath)

@@ -1,6 +1,6 @@
 // Stands in for the maker's feedback server. It takes the multipart POST that the feedback sender
 // (stubs/FeedBack/FeedBack.cs) sends to /feedback (fields pid, email, content and an optional file
-// zip), keeps each message in memory for the tests and writes it to its folder for a person to read:
+// zip) and writes each message to its folder for a person to read:
 // <time>-NNN.json (pid, email, content, zip name) and <time>-NNN.zip. It answers 200 when it took the message and
 // 400 when the form is incomplete.
 using System;
@@ -15,18 +15,13 @@ namespace StubServers
     public class FeedbackServer : StubServer
     {
         private readonly string folder;
-        private readonly List<FeedbackMessage> messages = new List<FeedbackMessage>();
+        private readonly object gate = new object();
+        private int received;
 
         /// <summary>Listens on port (0 = a free port) and writes what it receives to folder.</summary>
         public FeedbackServer(int port, string folder) : base(port)
         {
             this.folder = Path.GetFullPath(folder);
-        }
-
-        /// <summary>The messages taken so far, oldest first.</summary>
-        public IReadOnlyList<FeedbackMessage> Messages
-        {
-            get { lock (messages) return messages.ToArray(); }
         }
 
         protected override void Handle(HttpListenerRequest request, HttpListenerResponse response)
@@ -53,10 +48,9 @@ namespace StubServers
                 message.ZipName = zip.FileName ?? "feedback.zip";
                 message.Zip = zip.Data;
             }
-            lock (messages)
+            lock (gate)
             {
-                messages.Add(message);
-                Save(message, messages.Count);
+                Save(message, ++received);
             }
             Reply(response, 200, "{}");
         }

@@ -51,9 +51,6 @@ namespace CommonRegister.HelpersInternal
             return code;
         }
 
-        /// <summary>
-        /// 账户域名可带协议（如 http://127.0.0.1:5101），否则使用 https
-        /// </summary>
         private static string GetUrl(string api)
         {
             var domain = NewRegisterBuyHelper.AccountDomain.TrimEnd('/');

@@ -17,9 +17,6 @@ namespace Tests
     /// </summary>
     public class LanguageFilesTests
     {
-        // Looked up but not language strings: written by RegisterHelper.SetInfos / host-supplied.
-        static readonly string[] NotLanguageKeys = { };
-
         [Fact]
         public void EveryKeyTheLibraryLooksUp_IsInDefaultAndChinese()
         {
@@ -88,7 +85,6 @@ namespace Tests
             keys.ExceptWith(all(@"x:Key=""([^""]+)"""));
             keys.ExceptWith(all(@"(?:SetResource|ChangeResource)\(@?""([^""]+)"""));
             keys.ExceptWith(all(@"Resources\[""([^""]+)""\]\s*=[^=]"));
-            keys.ExceptWith(NotLanguageKeys);
             return keys;
         }
     }

@@ -1,7 +1,7 @@
 using CommonRegister.Web;
 using Xunit;
 
-namespace Tests.Feedback
+namespace Tests.CommonRegister.PurchasePage
 {
     public class ExtendedWebBrowserTests
     {
