@@ -23,6 +23,9 @@ namespace Tests
             Assert.False(CodeHelper.IsOldVertifyCode("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE"));
             Assert.True(CodeHelper.IsNewVertifyCode("AAAAA-BBBBB-CCCCC-DDDDD-EEEEE"));
             Assert.False(CodeHelper.IsNewVertifyCode("AAAAAA-BBBBBB-CCCCCC-DDDDDD-EEEEEEEE"));
+            // A stored sign-in without a code: IsRegisted and the background sign-in read it as no code.
+            Assert.False(CodeHelper.IsOldVertifyCode(null));
+            Assert.False(CodeHelper.IsNewVertifyCode(null));
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Threading;
-using CommonRegister.Helpers;
 using CommonRegister.Models.HttpJsons;
 using Xunit;
 
@@ -60,14 +59,6 @@ namespace Tests.CommonRegister
             Assert.Equal("长期有效", new ProductPermission().ExpireDate);
             // Noon UTC stays on the same day in any zone within twelve hours of UTC.
             Assert.Equal("2030-06-15", new ProductPermission { expire_time = Seconds(new DateTime(2030, 6, 15, 12, 0, 0, DateTimeKind.Utc)) }.ExpireDate);
-        }
-
-        [Fact]
-        public void NoStoredCode_IsNeitherLayout()
-        {
-            // A stored sign-in without a code: IsRegisted and the background sign-in read it as no code.
-            Assert.False(CodeHelper.IsOldVertifyCode(null));
-            Assert.False(CodeHelper.IsNewVertifyCode(null));
         }
     }
 }
