@@ -102,9 +102,8 @@ namespace IxdeNia.Controls
         /// </summary>
         public string ComboTitle
         {
-            // ToString() here throws if ComboTitle is set to null, since GetValue then returns
-            // null. The same holds for the other string getters.
-            get { return GetValue(ComboTitleProperty).ToString(); }
+            // A null value reads back as null, here and in the other string getters.
+            get { return GetValue(ComboTitleProperty)?.ToString(); }
             set { SetValue(ComboTitleProperty, value); }
         }
 
@@ -113,7 +112,7 @@ namespace IxdeNia.Controls
         /// </summary>
         public string NewPrice
         {
-            get { return GetValue(NewPriceProperty).ToString(); }
+            get { return GetValue(NewPriceProperty)?.ToString(); }
             set { SetValue(NewPriceProperty, value); }
         }
 
@@ -122,7 +121,7 @@ namespace IxdeNia.Controls
         /// </summary>
         public string PriceLabel
         {
-            get { return GetValue(PriceLabelProperty).ToString(); }
+            get { return GetValue(PriceLabelProperty)?.ToString(); }
             set { SetValue(PriceLabelProperty, value); }
         }
 
@@ -131,7 +130,7 @@ namespace IxdeNia.Controls
         /// </summary>
         public string OldPrice
         {
-            get { return GetValue(OldPriceProperty).ToString(); }
+            get { return GetValue(OldPriceProperty)?.ToString(); }
             set { SetValue(OldPriceProperty, value); }
         }
 
@@ -149,7 +148,7 @@ namespace IxdeNia.Controls
         /// </summary>
         public string MonthlyPrice
         {
-            get { return GetValue(MonthlyPriceProperty).ToString(); }
+            get { return GetValue(MonthlyPriceProperty)?.ToString(); }
             set { SetValue(MonthlyPriceProperty, value); }
         }
 
@@ -158,7 +157,7 @@ namespace IxdeNia.Controls
         /// </summary>
         public string LicenseText
         {
-            get { return GetValue(LicenseTextProperty).ToString(); }
+            get { return GetValue(LicenseTextProperty)?.ToString(); }
             set { SetValue(LicenseTextProperty, value); }
         }
 

@@ -78,9 +78,8 @@ namespace IxdeNia.Services
                 // runs.
                 if (!string.IsNullOrEmpty(productGetingText))
 
-                    _getCombos = JsonConvert.DeserializeObject<List<Combo>>(productGetingText);
-                // If the reply is the JSON literal null, DeserializeObject returns null, this
-                // Count throws, and the catch only logs it, leaving the list null.
+                    _getCombos = JsonConvert.DeserializeObject<List<Combo>>(productGetingText) ?? new List<Combo>();
+                // A reply of the JSON literal null leaves the list empty.
                 if (_getCombos.Count > 1)
                 {
                     AidedBase.LogProt?.Info("PuVLlgTxrgxHmDXW");

@@ -469,13 +469,13 @@ namespace IxdeNia.ViewModels
             try
             {
                 if (AidedBase.LogProt != null) AidedBase.LogProt.Info("页面开始拉取订单信息，订单有效时间30分钟");
-                // The flag is reset before a new loop starts, so after a retry the earlier loop,
-                // which reads the same field, could start running again as well.
+                // The flag is reset before a new loop starts; each loop keeps its own stopwatch, so
+                // after a retry the earlier loop sees that a newer one replaced it and ends.
                 _isStopFlag = false;
-                _timeoutWatcher = new Stopwatch();
+                var watcher = _timeoutWatcher = new Stopwatch();
                 _timeoutWatcher.Start();
-                // The polling loop runs on a pool thread; it ends when _isStopFlag is set or when
-                // the stopwatch limit is passed.
+                // The polling loop runs on a pool thread; it ends when _isStopFlag is set, when a
+                // newer loop has started, or when the stopwatch limit is passed.
                 Task.Factory.StartNew(() =>
                 {
                     while (true)
@@ -483,7 +483,7 @@ namespace IxdeNia.ViewModels
                         // Elapsed.Minutes is the minutes component, not TotalMinutes, so the loop
                         // ends only once six whole minutes have passed (the component first
                         // exceeds 5 at 6:00), and it would wrap back to zero after an hour.
-                        if (_timeoutWatcher.Elapsed.Minutes > 5)
+                        if (watcher.Elapsed.Minutes > 5 || _isStopFlag || watcher != _timeoutWatcher)
                         {
                             break;
                         }
@@ -502,13 +502,13 @@ namespace IxdeNia.ViewModels
                         // _isStopFlag is checked before and after every blocking request, because
                         // DestroyTimerResource may run on another thread while this loop sleeps or
                         // waits on the network.
-                        if (_isStopFlag)
+                        if (_isStopFlag || watcher != _timeoutWatcher)
                         {
                             return;
                         }
 
                         string wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
-                        if (_isStopFlag)
+                        if (_isStopFlag || watcher != _timeoutWatcher)
                         {
                             return;
                         }
@@ -532,13 +532,13 @@ namespace IxdeNia.ViewModels
                         // response does not end the payment on its own.
                         if (wait == "400")
                         {
-                            if (_isStopFlag)
+                            if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
                             }
 
                             wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
-                            if (_isStopFlag)
+                            if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
                             }

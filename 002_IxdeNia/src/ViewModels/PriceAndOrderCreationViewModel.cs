@@ -519,8 +519,9 @@ namespace IxdeNia.ViewModels
                         temp = _currentPage - 1;
                     }
 
-                    // _isSelectedPage is cleared around the move so the CurrentListPage change
-                    // does not run OrderPageChoose again.
+                    // _isSelectedPage is cleared around the call; the slide's task sets _currentPage
+                    // before CurrentListPage, so the dot change it raises later finds the page
+                    // already current and starts no second slide.
                     _isSelectedPage = false;
                     LeftPageChoose(temp);
                     _isSelectedPage = true;
@@ -721,8 +722,8 @@ namespace IxdeNia.ViewModels
                         foreach (Combo p in tempPurchase)
                         {
                             // Only products flagged Recommend == 1 start checked; the submit later
-                            // takes the first checked product, so if none is flagged, combo is
-                            // null there.
+                            // takes the first checked product, and refuses if none is flagged or
+                            // picked.
                             if (p.Recommend != 1) { continue; }
                             p.IsChecked = true;
                         }
@@ -782,12 +783,13 @@ namespace IxdeNia.ViewModels
                     // Page state changes only after the slide ends, so a second click during the
                     // animation still sees the old page; ListPageBtnIsEnabled is cleared first to
                     // keep such clicks out.
-                    CurrentListPage = p - 1;
                     _currentPage = p;
+                    CurrentListPage = p - 1;
+                    // A page to the right always exists after a move left.
+                    IsRightSwitch = true;
                     if (p == 1)
                     {
                         IsLeftSwitch = false;
-                        IsRightSwitch = true;
                     }
                     ListPageBtnIsEnabled = true;
                 });
@@ -819,8 +821,8 @@ namespace IxdeNia.ViewModels
                         });
                     }
                     IsLeftSwitch = true;
-                    CurrentListPage = p - 1;
                     _currentPage = p;
+                    CurrentListPage = p - 1;
                     if (p == _maxPage) { IsRightSwitch = false; }
                     ListPageBtnIsEnabled = true;
                 });
@@ -1070,6 +1072,14 @@ namespace IxdeNia.ViewModels
                 }
                 time = DateTime.Now;
                 Combo combo = GetProductCombos.FirstOrDefault(p => p.IsChecked == true);
+                // With no product recommended and none picked there is nothing to order.
+                if (combo == null)
+                {
+                    SubmitErrorMes = Application.Current.TryFindResource(Resources.Language.Resource.PING_GA_NIL_ERROR).ToString();
+                    IsSubmitError = true;
+                    IsSubmitBtnIsEnabled = true;
+                    return;
+                }
                 string phoneData;
                 // Has to run before GAPayButtonClicks, which reads the AidedBase.HttpComboGA
                 // string built here.

@@ -127,8 +127,8 @@ namespace IxdeNia.Helpers.Context
             catch (Exception ex)
             {
                 // The using block has already closed the stream by the time an exception from
-                // inside it lands here. This branch only matters when fileStream is non-null.
-                if (fileStream != null)
+                // inside it lands here, so only a stream still open is flushed and closed.
+                if (fileStream != null && fileStream.CanWrite)
                 {
                     fileStream.Flush();
                     fileStream.Close();
