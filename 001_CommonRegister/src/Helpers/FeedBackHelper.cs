@@ -82,7 +82,10 @@ namespace CommonRegister.Helpers
 
                     win.ShowDialog();
                 }
-                catch (Exception ) { }
+                catch (Exception ex)
+                {
+                    LogHelper.WriteExceptionLog("ShowFeedBackWin", ex);
+                }
             });
         }
 

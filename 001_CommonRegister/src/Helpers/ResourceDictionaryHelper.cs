@@ -140,6 +140,7 @@ namespace CommonRegister.Helpers
                         r.Dispose();
                         r = null;
                     }
+                    stream.Dispose();
                 }
             }
         }

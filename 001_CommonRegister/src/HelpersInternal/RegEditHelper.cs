@@ -31,7 +31,7 @@ namespace CommonRegister.HelpersInternal
             string retVal = string.Empty;
             try
             {
-                RegistryKey subKey = ((RegistryKey)MyLocalMachine).OpenSubKey(path);
+                using RegistryKey subKey = ((RegistryKey)MyLocalMachine).OpenSubKey(path);
                 if (subKey != null)
                 {
                     // A missing value makes GetValue return null and ToString throw; the catch
@@ -59,9 +59,11 @@ namespace CommonRegister.HelpersInternal
                     var tmp = ((RegistryKey)MyLocalMachine).OpenSubKey(path);
                     if (tmp != null)
                     {
+                        using var pathKey = tmp;
                         tmp = tmp.OpenSubKey(subkey);
                         if (tmp != null)
                         {
+                            using var subKey = tmp;
                             if (isCrypto)
                             {
                                 var valueNames = tmp.GetValueNames();
@@ -105,10 +107,12 @@ namespace CommonRegister.HelpersInternal
                 var openSubKey = ((RegistryKey)MyLocalMachine).CreateSubKey(path);
                 if (openSubKey != null)
                 {
+                    using var pathKey = openSubKey;
                     if (!string.IsNullOrWhiteSpace(subkey))
                     {
                         openSubKey = openSubKey.CreateSubKey(subkey);
                     }
+                    using var subKey = openSubKey;
                     if (openSubKey != null)
                     {
                         encryptName = ConvertHelper.AesEncrypt(name, @"<AES_KEY>", @"<AES_IV>");
@@ -135,10 +139,12 @@ namespace CommonRegister.HelpersInternal
                 var openSubKey = ((RegistryKey)MyLocalMachine).CreateSubKey(path);
                 if (openSubKey != null)
                 {
+                    using var pathKey = openSubKey;
                     if (!string.IsNullOrWhiteSpace(subkey))
                     {
                         openSubKey = openSubKey.CreateSubKey(subkey);
                     }
+                    using var subKey = openSubKey;
                     // Encryption must match the one used when adding, or the name will not be
                     // found.
                     encryptName = ConvertHelper.AesEncrypt(name, @"<AES_KEY>", @"<AES_IV>");
@@ -162,10 +168,12 @@ namespace CommonRegister.HelpersInternal
                 var ss = ((RegistryKey)MyLocalMachine).CreateSubKey(path);
                 if (ss != null)
                 {
+                    using var pathKey = ss;
                     if (!string.IsNullOrWhiteSpace(subkey))
                     {
                         ss = ss.CreateSubKey(subkey);
                     }
+                    using var subKey = ss;
                     if (ss != null)
                     {
                         ss.SetValue(name, value);
@@ -187,10 +195,12 @@ namespace CommonRegister.HelpersInternal
                 var openSubKey = MyLocalMachine.CreateSubKey(path);
                 if (openSubKey != null)
                 {
+                    using var pathKey = openSubKey;
                     if (!string.IsNullOrWhiteSpace(subkey))
                     {
                         openSubKey = openSubKey.CreateSubKey(subkey);
                     }
+                    using var subKey = openSubKey;
                     // The first name that is missing throws, so the names after it are not
                     // deleted.
                     foreach (var name in names)

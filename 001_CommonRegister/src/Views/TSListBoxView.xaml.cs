@@ -283,7 +283,7 @@ namespace CommonRegister.Views
         /// </summary>
         public void SelectAll(bool isSelect)
         {
-            if (_showItems.Count() < PropertyMaxCountOnUI)
+            if ((_showItems?.Count() ?? 0) < PropertyMaxCountOnUI)
             {
                 SetAllIsSelected(isSelect);
             }

@@ -79,6 +79,8 @@ namespace CommonRegister.Web
                     {
                         ieversionnumber = key.GetValue(
                             XXTEA.Decrypt("KX0HrYNeW31BNU/9T/HnnQ=="));
+                        if (ieversionnumber != null)
+                            int.TryParse(ieversionnumber.ToString().Split('.')[0], out clientVersion);
                         LogHelper.WriteErrorLog(XXTEA.Decrypt("Yil9D19NZ9r4htVlR134V8jMNIf76lAOrsy7xlPW4+wl9u92o2UXgb4GJKGrb72lR1Q0SiEszqq+uFhpxCaB1rRYPjhBt7JUpSLRfB4ThhWqAzsh/b6Nbyb89Q=="));
                     }
                 }

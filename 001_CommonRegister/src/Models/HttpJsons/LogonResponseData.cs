@@ -74,12 +74,11 @@ namespace CommonRegister.Models.HttpJsons
         }
 
         /// <summary>
-        /// This keeps reference hashing, so two instances that are equal under Equals can still
-        /// hash differently in a dictionary or set.
+        /// Hashes the fields that Equals compares, so equal instances hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (expire_time, pcs, total_pcs, used_pcs, devices, total_devices, used_devices, parent_pid, kit_reg_code).GetHashCode();
         }
     }
 }

@@ -59,12 +59,18 @@ namespace CommonRegister.Views.ViewControls
         private static void NotifyEveryView(Action<ViewControlBase> act)
         {
             // Each view's call is wrapped on its own, so an exception from one view is swallowed
-            // and the rest are still notified.
-            for (int i = 0; i < _lstLoadedView.Count; i++)
+            // and the rest are still notified. The views loaded at this moment are copied under the
+            // lock that Loaded and Unloaded take.
+            ViewControlBase[] views;
+            lock (lockobj)
+            {
+                views = _lstLoadedView.ToArray();
+            }
+            for (int i = 0; i < views.Length; i++)
             {
                 try
                 {
-                    var view = _lstLoadedView[i];
+                    var view = views[i];
                     act?.Invoke(view);
                 }
                 catch (Exception) { }
