@@ -20,14 +20,13 @@ namespace CommonRegister.ViewModels.NewRegister
             {
                 return;
             }
+            // The busy flag is set before the worker is queued, so a second call made before the
+            // worker starts is ignored too.
+            this.ViewData.IsGettingPermission = true;
             MultiThreadRun(EnumCommonRegisterOperateType.GetPermissions, () =>
             {
                 var sw = new System.Diagnostics.Stopwatch();
                 sw.Start();
-                // The busy flag is set inside the worker, not before it is queued, so a second
-                // call made before the worker starts can pass the guard and start a duplicate
-                // request.
-                this.ViewData.IsGettingPermission = true;
                 int code = HttpClientHelper.GetInfo<AccountPermissionsResponseData>(token, AccountApi.ProductsPermissionsApi, null,
                     (responsejson) =>
                     {
@@ -61,11 +60,11 @@ namespace CommonRegister.ViewModels.NewRegister
             {
                 return;
             }
+            this.ViewData.IsGettingOrders = true;
             MultiThreadRun(EnumCommonRegisterOperateType.GetOrders, () =>
             {
                 var sw = new System.Diagnostics.Stopwatch();
                 sw.Start();
-                this.ViewData.IsGettingOrders = true;
                 int code = HttpClientHelper.GetInfo<AccountOrdersResponseData>(token, AccountApi.OrdersApi, null,
                     (responsejson) =>
                     {
