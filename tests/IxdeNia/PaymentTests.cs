@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests.IxdeNia
 {
-    /// <summary>Order polling (issue 11): the order stays unpaid until the test itself marks it paid.</summary>
+    /// <summary>Order polling: the order stays unpaid until the test itself marks it paid.</summary>
     [Collection("IxdeNia")]
     public class PaymentTests
     {

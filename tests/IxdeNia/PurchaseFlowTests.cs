@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.IxdeNia
 {
-    /// <summary>The price list, SMS code and order creation (issue 10), through the services against the stand-in.</summary>
+    /// <summary>The price list, SMS code and order creation, through the services against the stand-in.</summary>
     [Collection("IxdeNia")]
     public class PurchaseFlowTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.IxdeNia
 {
-    /// <summary>Set-up (issue 12): the style file, the analytics reports and the machine description.</summary>
+    /// <summary>Set-up: the style file, the analytics reports and the machine description.</summary>
     [Collection("IxdeNia")]
     public class SetupTests
     {
