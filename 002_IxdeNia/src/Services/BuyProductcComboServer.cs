@@ -128,7 +128,7 @@ namespace IxdeNia.Services
                 }
                 else
                 {
-                    _serverStatusCode = (string)AidedBase.ReadJsonObjectKey(jsonresult, "code");
+                    _serverStatusCode = AidedBase.ReadJsonObjectKey(jsonresult, "code");
 
                     // Only code "30000" counts as success; any other code, including a missing
                     // one, goes to the failure branch.
@@ -137,7 +137,7 @@ namespace IxdeNia.Services
                         Helpers.Context.GAHelpers.GAPaySubmitFailedReason("Click_Buy_StatusError");
                     if (_isBuyComboSuccess)
                     {
-                        string _data = (string)AidedBase.ReadJsonObjectKey(jsonresult, "data");
+                        string _data = AidedBase.ReadJsonObjectKey(jsonresult, "data");
 
                         // A success with empty "data" leaves the cart as the empty one created at
                         // the start.

@@ -502,7 +502,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand(new Action(() =>
+                return new RelayCommand(() =>
                 {
                     int temp;
                     AidedBase.LogProt?.Info("开始执行小程序购物界面更改当前所在的产品列表页,商品列表自动滚动事件");
@@ -525,7 +525,7 @@ namespace IxdeNia.ViewModels
                     _isSelectedPage = false;
                     LeftPageChoose(temp);
                     _isSelectedPage = true;
-                }));
+                });
             }
         }
 
@@ -534,7 +534,7 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand(new Action(() =>
+                return new RelayCommand(() =>
                 {
                     int temp;
                     AidedBase.LogProt?.Info("开始执行小程序购物界面更改当前所在的产品列表页,商品列表自动滚动事件");
@@ -549,7 +549,7 @@ namespace IxdeNia.ViewModels
                     _isSelectedPage = false;
                     RightPageChoose(temp);
                     _isSelectedPage = true;
-                }));
+                });
             }
         }
 
@@ -870,7 +870,7 @@ namespace IxdeNia.ViewModels
                 IsDiscountCodeError = false;
                 return true;
             }
-            SubmitErrorMes = ((Application)Application.Current).TryFindResource(Resources.Language.Resource.PING_PRODUCT_COMBO_PAY_DISCOUNTCODE_ERRER_MES).ToString();
+            SubmitErrorMes = Application.Current.TryFindResource(Resources.Language.Resource.PING_PRODUCT_COMBO_PAY_DISCOUNTCODE_ERRER_MES).ToString();
             IsSubmitError = true;
             IsDiscountCodeError = true;
             return false;
@@ -1215,7 +1215,7 @@ namespace IxdeNia.ViewModels
             {
                 GAHelpers.GAPaySubmitFailedReason("验证码错误");
                 AidedBase.LogProt?.Info("commit the information button must click get the verification cods button first");
-                VerifyCodeErrorMes = ((Application)Application.Current).TryFindResource(Resources.Language.Resource.PING_PRODUCT_COMBO_PAY_YOU_NOT_TOUCH_GET_VERIFY_CODE).ToString();
+                VerifyCodeErrorMes = Application.Current.TryFindResource(Resources.Language.Resource.PING_PRODUCT_COMBO_PAY_YOU_NOT_TOUCH_GET_VERIFY_CODE).ToString();
                 IsVerifyCodeSuccess = false;
                 return false;
             }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using IxdeNia.Helpers;
 
 namespace IxdeNia.Views.LinkText
@@ -36,9 +35,7 @@ namespace IxdeNia.Views.LinkText
                     WinIoc.Visibility = Visibility.Visible;
                     WinIoc.Width = 17;
                     WinIoc.Height = 17;
-                    // The cast throws if the helper holds a non-null value that is not an
-                    // ImageSource.
-                    WinIoc.Source = (ImageSource) bannerIoc;
+                    WinIoc.Source = bannerIoc;
                     break;
                 }
             }
