@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using IxdeNia.Helpers.Context;
 using IxdeNia.Models;
-using TS.Base;
 
 namespace IxdeNia.Services
 {
@@ -147,11 +146,7 @@ namespace IxdeNia.Services
                         }
                         else
                         {
-                            object logPubObj = AidedBase.LogProt;
-                            if (logPubObj != null)
-                            {
-                                ((ILogBase)logPubObj).Info("购买失败：" + _massage);
-                            }
+                            AidedBase.LogProt?.Info("购买失败：" + _massage);
                         }
                     }
                     else
@@ -162,21 +157,13 @@ namespace IxdeNia.Services
                         // The server's "请求参数不能为空," prefix is removed so only the rest of the
                         // message is kept for display.
                         _massage = AidedBase.ReadJsonObjectKey(jsonresult, "message").Replace("请求参数不能为空,", "");
-                        object logPubObj = AidedBase.LogProt;
-                        if (logPubObj != null)
-                        {
-                            ((ILogBase)logPubObj).Info("购买失败：" + _massage);
-                        }
+                        AidedBase.LogProt?.Info("购买失败：" + _massage);
                     }
                 }
             }
             catch (Exception exc)
             {
-                object logPubObj = Helpers.Context.AidedBase.LogProt;
-                if ((logPubObj != null))
-                {
-                    ((ILogBase)logPubObj).Error("异常：此异常初始化检查能购买支付控件不返回结果" , exc);
-                }
+                AidedBase.LogProt?.Error("异常：此异常初始化检查能购买支付控件不返回结果" , exc);
             }
         }
 

@@ -41,8 +41,7 @@ namespace IxdeNia.Helpers.Context
                             var response = task.Result;
                             if (response.IsSuccessStatusCode)
                             {
-                                var taskStr = response.Content.ReadAsStringAsync();
-                                return taskStr?.Result;
+                                return response.Content.ReadAsStringAsync()?.Result;
                             }
                             return string.Empty;
                         }
@@ -155,8 +154,7 @@ namespace IxdeNia.Helpers.Context
                         {
                             if (task.Result.IsSuccessStatusCode)
                             {
-                                var taskStr = task.Result.Content.ReadAsStringAsync();
-                                return taskStr?.Result;
+                                return task.Result.Content.ReadAsStringAsync()?.Result;
                             }
                             else
                             {
@@ -202,8 +200,7 @@ namespace IxdeNia.Helpers.Context
                         task.Wait();
                         if (task.Result.IsSuccessStatusCode)
                         {
-                            var taskStr = task.Result.Content.ReadAsStringAsync();
-                            return taskStr?.Result;
+                            return task.Result.Content.ReadAsStringAsync()?.Result;
                         }
                         else return string.Empty;
                     }
