@@ -112,7 +112,7 @@ public class TSChinesePurchaseBaseHelper
     /// <param name="select"></param>
     /// <returns></returns>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static bool ShowMassageDialog(Window window, string select = "UserDealPrivacyPolicy")
+    internal static bool ShowMassageDialog(Window window, string select = WinMessageFormModel.UserDealPrivacyPolicy)
     {
         // Unlike the other dialog helpers this one has no try/catch, so any exception from
         // building or showing the window reaches the caller.

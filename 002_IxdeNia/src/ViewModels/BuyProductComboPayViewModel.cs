@@ -515,7 +515,7 @@ namespace IxdeNia.ViewModels
 
                         // "-1" is treated as a network failure: the toast is shown and the loop
                         // retries on the next five-second cycle without ending the order.
-                        if (wait == "-1")
+                        if (wait == AidedBase.OrderDetailPay)
                         {
                             CurrentModeType = ToastType.InternetError;
                             continue;
