@@ -128,10 +128,10 @@ namespace IxdeNia.Helpers
         /// <summary>
         /// 设置Win弹窗的圆角
         /// </summary>
-        /// <param name="num"></param>
-        internal static void SetWinCornerRadius(CornerRadius num)
+        /// <param name="radius"></param>
+        internal static void SetWinCornerRadius(CornerRadius radius)
         {
-            WinCornerRadius = num;
+            WinCornerRadius = radius;
         }
 
 
@@ -139,10 +139,10 @@ namespace IxdeNia.Helpers
         /// <summary>
         /// 设置输入框的圆角
         /// </summary>
-        /// <param name="num"></param>
-        internal static void SetTextboBoxCornerRadius(CornerRadius num)
+        /// <param name="radius"></param>
+        internal static void SetTextboBoxCornerRadius(CornerRadius radius)
         {
-            TextboBoxCornerRadius = num;
+            TextboBoxCornerRadius = radius;
         }
 
 
@@ -150,19 +150,19 @@ namespace IxdeNia.Helpers
         /// <summary>
         /// 设置按钮的圆角
         /// </summary>
-        /// <param name="num"></param>
-        internal static void SetButtonCornerRadius(CornerRadius num)
+        /// <param name="radius"></param>
+        internal static void SetButtonCornerRadius(CornerRadius radius)
         {
-            ButtonCornerRadius = num;
+            ButtonCornerRadius = radius;
         }
 
         /// <summary>
         /// The default title height is 44. The setter stores any double without a range check.
         /// </summary>
         internal static double TitleHeight { get; private set; } = 44;
-        internal static void SetTitleHeight(double num)
+        internal static void SetTitleHeight(double height)
         {
-            TitleHeight = num;
+            TitleHeight = height;
         } 
         #endregion
 
@@ -181,9 +181,9 @@ namespace IxdeNia.Helpers
         /// Null, empty or any other text leaves ComboIsCheckedType at its current value instead of
         /// resetting it.
         /// </summary>
-        internal static void SetComboCheckedStye(string bo)
+        internal static void SetComboCheckedStye(string value)
         {
-            if (bool.TryParse(bo, out bool res))
+            if (bool.TryParse(value, out bool res))
             {
                 AidedBase.ComboIsCheckedType = res; 
             }
@@ -192,9 +192,9 @@ namespace IxdeNia.Helpers
         /// Same parsing rule as SetComboCheckedStye: only a valid boolean string changes
         /// AcceptTerms, and anything else is ignored.
         /// </summary>
-        internal static void SetIsAcceptTerms(string bo)
+        internal static void SetIsAcceptTerms(string value)
         {
-            if (bool.TryParse(bo, out bool res))
+            if (bool.TryParse(value, out bool res))
             {
                 AidedBase.AcceptTerms = res;
             }
@@ -211,25 +211,25 @@ namespace IxdeNia.Helpers
         {
             // The colour is parsed once and the same value is reused for every key below. A string
             // GetStrColor cannot handle therefore affects all eleven keys in the same way.
-            var newCo = AidedBase.GetStrColor(color);
+            var accent = AidedBase.GetStrColor(color);
 
             #region 资源替换
             // The start and end keys of a gradient both get the same colour here, so the gradient
             // shows as a flat fill until a start or end setter changes one side.
-            AidedBase.ResetResource(ResourcesHelp.WinAccentcolor, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinContentBackCheckedColorStart, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinContentBackCheckedcolorEnd, newCo);
-            AidedBase.ResetResource(ResourcesHelp.BorderBackColorone, newCo);
+            AidedBase.ResetResource(ResourcesHelp.WinAccentcolor, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinContentBackCheckedColorStart, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinContentBackCheckedcolorEnd, accent);
+            AidedBase.ResetResource(ResourcesHelp.BorderBackColorone, accent);
             // The two border back colours get a version of the accent with transparency added, not
             // the plain accent. Both get the same value, so they match until
             // SetOrderBorderBackColorOne or Two overrides one of them.
-            AidedBase.ResetResource(ResourcesHelp.WinBorderBackColorOne, AidedBase.ColorAddTransparency(newCo));
-            AidedBase.ResetResource(ResourcesHelp.WinBorderBackColorTwo, AidedBase.ColorAddTransparency(newCo));
-            AidedBase.ResetResource(ResourcesHelp.WinOrderProjectionColor, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinComboSubmitBtnTextBackColorStart, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinComboSubmitBtnTextBackColorEnd, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinMassageBackRightBtnColorStart, newCo);
-            AidedBase.ResetResource(ResourcesHelp.WinMassageBackRightBtnColorEnd, newCo);
+            AidedBase.ResetResource(ResourcesHelp.WinBorderBackColorOne, AidedBase.ColorAddTransparency(accent));
+            AidedBase.ResetResource(ResourcesHelp.WinBorderBackColorTwo, AidedBase.ColorAddTransparency(accent));
+            AidedBase.ResetResource(ResourcesHelp.WinOrderProjectionColor, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinComboSubmitBtnTextBackColorStart, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinComboSubmitBtnTextBackColorEnd, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinMassageBackRightBtnColorStart, accent);
+            AidedBase.ResetResource(ResourcesHelp.WinMassageBackRightBtnColorEnd, accent);
             #endregion
         }
         /// <summary>

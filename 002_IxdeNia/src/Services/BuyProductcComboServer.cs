@@ -94,12 +94,12 @@ namespace IxdeNia.Services
                     {
                         _paramenter.Add("ad_mem_num", discount);
                     }
-                    var y = IsAdvertisChannel();
+                    var channelId = IsAdvertisChannel();
                     // All three promotion fields are added together and only when the channel file
                     // yields a non-empty id.
-                    if (!string.IsNullOrEmpty(y))
+                    if (!string.IsNullOrEmpty(channelId))
                     {
-                        _paramenter.Add("thr_trm_id", y);
+                        _paramenter.Add("thr_trm_id", channelId);
                         _paramenter.Add("thr_ord_acc_num", OnlineHelper.Vendor);
                         _paramenter.Add("thr_order_tp", OnlineHelper.Vendor);
                     }
@@ -109,8 +109,8 @@ namespace IxdeNia.Services
                 // on a retry also changes the saved parameters.
                 AidedBase.OldParamenter = _paramenter;
                 string url = AidedBase.GetHttpUrlStitchCommon(address);
-                string p = AidedBase.GetHttpPatamenter(_paramenter);
-                string jsonresult = httphelper.GetBuyInformation(url, p);
+                string query = AidedBase.GetHttpPatamenter(_paramenter);
+                string jsonresult = httphelper.GetBuyInformation(url, query);
 
                 if (string.IsNullOrEmpty(jsonresult))
                 {
@@ -136,13 +136,13 @@ namespace IxdeNia.Services
                         Helpers.Context.GAHelpers.GAPaySubmitFailedReason("Click_Buy_StatusError");
                     if (_isBuyComboSuccess)
                     {
-                        string _data = AidedBase.ReadJsonObjectKey(jsonresult, "data");
+                        string data = AidedBase.ReadJsonObjectKey(jsonresult, "data");
 
                         // A success with empty "data" leaves the cart as the empty one created at
                         // the start.
-                        if (_data != "")
+                        if (data != "")
                         {
-                            _shoppingCart = JsonConvert.DeserializeObject<ShoppingCart>(_data);
+                            _shoppingCart = JsonConvert.DeserializeObject<ShoppingCart>(data);
                         }
                         else
                         {
@@ -180,13 +180,13 @@ namespace IxdeNia.Services
                 if (File.Exists(filePath))
                 {
                     FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                    string jsonstr = new StreamReader(fileStream, Encoding.GetEncoding("utf-8"), true).ReadToEnd();
+                    string content = new StreamReader(fileStream, Encoding.GetEncoding("utf-8"), true).ReadToEnd();
                     fileStream.Close();
 
                     // Takes the text between the last "=" and the last ";", trimmed; for "id =
                     // abc;" this gives "abc". If either mark is missing or ";" comes before "=",
                     // Substring throws and the catch returns an empty id.
-                    guid = jsonstr.Substring(jsonstr.LastIndexOf("=") + 1, jsonstr.LastIndexOf(";") - jsonstr.LastIndexOf("=") - 1).Trim();
+                    guid = content.Substring(content.LastIndexOf("=") + 1, content.LastIndexOf(";") - content.LastIndexOf("=") - 1).Trim();
                 }
                 else
                 {

@@ -47,11 +47,11 @@ namespace IxdeNia.Services
                 // Add throws on a duplicate key, so this method must run at most once per
                 // instance; the catch would swallow that second call.
                 _paramenter.Add(nameof(phone), phone);
-                var address = AidedBase.GetHttpUrlStitchCommon(this.address);
+                var url = AidedBase.GetHttpUrlStitchCommon(this.address);
                 var httpPatamenter = AidedBase.GetHttpPatamenter(_paramenter);
 
                 var httpHelperBase = new HttpHelperBase();
-                json = httpHelperBase.GetVerifyCode(address, httpPatamenter);
+                json = httpHelperBase.GetVerifyCode(url, httpPatamenter);
 
                 // The literal "error" is checked before the empty test because it is a non-empty
                 // reply that must not be parsed as JSON.

@@ -64,14 +64,14 @@ namespace IxdeNia.Services
                 _paramenter.Add("aid", aid.ToString());
 
                 _paramenter.Add("deviceType", 1.ToString());
-                var address = AidedBase.GetHttpUrlStitch(this.address);
+                var url = AidedBase.GetHttpUrlStitch(this.address);
                 var httpPatamenter = AidedBase.GetHttpPatamenter(_paramenter);
-                var productGetingText = httpHelperBase.GetProduct(address, httpPatamenter);
+                var productGetingText = httpHelperBase.GetProduct(url, httpPatamenter);
                 // An empty reply gets exactly one retry with the same address and parameters; a
                 // second empty reply leaves the list empty.
                 if (string.IsNullOrEmpty(productGetingText))
                 {
-                    productGetingText = httpHelperBase.GetProduct(address, httpPatamenter);
+                    productGetingText = httpHelperBase.GetProduct(url, httpPatamenter);
                 }
 
                 // The braceless if guards only the next statement, so the count check below always

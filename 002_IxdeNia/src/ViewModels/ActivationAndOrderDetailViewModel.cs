@@ -381,27 +381,27 @@ namespace IxdeNia.ViewModels {
         public string CopyContent() {
             // Each field is added on its own line with a label, and empty fields are left out. A
             // zero quantity is still written, as "0".
-            string feat = "";
+            string text = "";
             if (!string.IsNullOrEmpty(CustomOid))
-                feat += "^L2%9`<oVtV`kGmUR3n@" + CustomOid + "\n";
+                text += "^L2%9`<oVtV`kGmUR3n@" + CustomOid + "\n";
             if (!string.IsNullOrEmpty(GoodsName))
-                feat += "0NW&Cf()V&aG^bHd!9{r|GfcGq|" + GoodsName + "\n";
+                text += "0NW&Cf()V&aG^bHd!9{r|GfcGq|" + GoodsName + "\n";
             if (!string.IsNullOrEmpty(Quantity.ToString()))
-                feat += "0]vubn_3VrWn(x&}T" + Quantity.ToString() + "\n";
+                text += "0]vubn_3VrWn(x&}T" + Quantity.ToString() + "\n";
             if (!string.IsNullOrEmpty(Phone))
-                feat += "TlZoG#+6r09NTX<" + Phone + "\n";
+                text += "TlZoG#+6r09NTX<" + Phone + "\n";
             if (!string.IsNullOrEmpty(Amount))
             {
-                feat += "邮资：" + Amount + "\n";
+                text += "邮资：" + Amount + "\n";
             }
             if (!string.IsNullOrEmpty(Email))
-                feat += "TlZoG#Oi1hW@" + Email + "\n";
+                text += "TlZoG#Oi1hW@" + Email + "\n";
             if (!string.IsNullOrEmpty(RegCode))
             {
-                feat += "0MTg)<c=r1e?M/oR2n@" + RegCode + "\n";
+                text += "0MTg)<c=r1e?M/oR2n@" + RegCode + "\n";
             }
 
-            return feat;
+            return text;
         }
 
         #endregion

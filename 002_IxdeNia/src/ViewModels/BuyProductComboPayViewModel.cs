@@ -346,7 +346,7 @@ namespace IxdeNia.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] CreateQRCodeBtye(string body)
         {
-            byte[] _bytes;
+            byte[] bytes;
             try
             {
                 // An empty body gives an empty image rather than an exception; a bad Base64 string
@@ -359,15 +359,15 @@ namespace IxdeNia.ViewModels
                 // Everything after the first comma (the end of a "data:image/png;base64," prefix) is
                 // decoded as Base64. Without a comma, IndexOf gives -1, so the whole body is decoded.
                 int beginPos = body.IndexOf(",") + 1;
-                _bytes = Convert.FromBase64String(body.Substring(beginPos, body.Length - beginPos));
+                bytes = Convert.FromBase64String(body.Substring(beginPos, body.Length - beginPos));
             }
             catch (Exception e)
             {
                 AidedBase.LogProt?.Error("二维码常量uri字符串出错啦", e);
-                _bytes = new byte[0];
+                bytes = new byte[0];
             }
 
-            return _bytes;
+            return bytes;
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace IxdeNia.ViewModels
                             return;
                         }
 
-                        string wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
+                        string statusCode = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                         if (_isStopFlag || watcher != _timeoutWatcher)
                         {
                             return;
@@ -515,7 +515,7 @@ namespace IxdeNia.ViewModels
 
                         // "-1" is treated as a network failure: the toast is shown and the loop
                         // retries on the next five-second cycle without ending the order.
-                        if (wait == AidedBase.OrderDetailPay)
+                        if (statusCode == AidedBase.OrderDetailPay)
                         {
                             CurrentModeType = ToastType.InternetError;
                             continue;
@@ -530,14 +530,14 @@ namespace IxdeNia.ViewModels
 
                         // A first "400" is queried once more straight away, so a single failed
                         // response does not end the payment on its own.
-                        if (wait == "400")
+                        if (statusCode == "400")
                         {
                             if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
                             }
 
-                            wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
+                            statusCode = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                             if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
@@ -546,7 +546,7 @@ namespace IxdeNia.ViewModels
 
                         // Two "400" responses in a row stop the timers and set _isStopFlag, so the
                         // loop returns at its next check.
-                        if (wait == "400")
+                        if (statusCode == "400")
                         {
                             CurrentModeType = ToastType.OrderFailedFeedBack;
                             DestroyTimerResource();
@@ -554,7 +554,7 @@ namespace IxdeNia.ViewModels
 
                         // Success needs both the "200" code and a non-null OrderInformation; a
                         // "200" without order details just polls again.
-                        if (wait == "200" && PayYesOrderDetailSever.OrderInformation != null)
+                        if (statusCode == "200" && PayYesOrderDetailSever.OrderInformation != null)
                         {
                             AidedBase.LogProt?.Info("支付成功，订单号：" + PayYesOrderDetailSever.OrderInformation?.CustomOid);
                             GAHelpers.GAPaymentSuccessful();

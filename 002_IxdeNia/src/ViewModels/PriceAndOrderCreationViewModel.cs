@@ -65,7 +65,7 @@ namespace IxdeNia.ViewModels
 
         private Thickness _currentMargin;
 
-        private int _urrentListPage;
+        private int _currentListPage;
 
         private bool _listPageBtnIsEnabled;
 
@@ -323,10 +323,10 @@ namespace IxdeNia.ViewModels
         /// <summary> 当前所在的产品列表页 </summary>
         public int CurrentListPage
         {
-            get { return _urrentListPage; }
+            get { return _currentListPage; }
             set
             {
-                _urrentListPage = value;
+                _currentListPage = value;
                 OnPropertyChanged("CurrentListPage");
             }
         }
@@ -504,7 +504,7 @@ namespace IxdeNia.ViewModels
             {
                 return new RelayCommand(() =>
                 {
-                    int temp;
+                    int targetPage;
                     AidedBase.LogProt?.Info("开始执行小程序购物界面更改当前所在的产品列表页,商品列表自动滚动事件");
                     GAHelpers.GAScrollLeftClicks();
                     // On the first page there is nowhere left to go; only the arrows are reset.
@@ -516,14 +516,14 @@ namespace IxdeNia.ViewModels
                     }
                     else
                     {
-                        temp = _currentPage - 1;
+                        targetPage = _currentPage - 1;
                     }
 
                     // _isSelectedPage is cleared around the call; the slide's task sets _currentPage
                     // before CurrentListPage, so the dot change it raises later finds the page
                     // already current and starts no second slide.
                     _isSelectedPage = false;
-                    LeftPageChoose(temp);
+                    LeftPageChoose(targetPage);
                     _isSelectedPage = true;
                 });
             }
@@ -536,18 +536,18 @@ namespace IxdeNia.ViewModels
             {
                 return new RelayCommand(() =>
                 {
-                    int temp;
+                    int targetPage;
                     AidedBase.LogProt?.Info("开始执行小程序购物界面更改当前所在的产品列表页,商品列表自动滚动事件");
                     GAHelpers.GAScrollRightClicks();
                     // On the last page there is nowhere right to go; only the arrows are reset.
                     if (_currentPage == _maxPage) { IsLeftSwitch = true; IsRightSwitch = false; return; }
                     else
                     {
-                        temp = _currentPage + 1;
+                        targetPage = _currentPage + 1;
                     }
 
                     _isSelectedPage = false;
-                    RightPageChoose(temp);
+                    RightPageChoose(targetPage);
                     _isSelectedPage = true;
                 });
             }
@@ -705,10 +705,10 @@ namespace IxdeNia.ViewModels
                 _cancellationTokenSource = new CancellationTokenSource();
                 Task.Factory.StartNew((cancelTokenSource) =>
                 {
-                    var tempPurchase = IxdeNia.Services.ProductComboServer.GetInstance()._getCombos;
+                    var combos = IxdeNia.Services.ProductComboServer.GetInstance()._getCombos;
                     // An empty product list shows the refresh toast instead of the list, and
                     // leaves the submit button state untouched.
-                    if (tempPurchase.Count <= 0)
+                    if (combos.Count <= 0)
                     {
                         CurrentModeType = ToastType.Refresh;
                         return;
@@ -719,7 +719,7 @@ namespace IxdeNia.ViewModels
                     GAHelpers.GAGoodsDataLoadTime(time);
                     try
                     {
-                        foreach (Combo p in tempPurchase)
+                        foreach (Combo p in combos)
                         {
                             // Only products flagged Recommend == 1 start checked; the submit later
                             // takes the first checked product, and refuses if none is flagged or
@@ -731,7 +731,7 @@ namespace IxdeNia.ViewModels
                         // Pages hold 3 products each, rounded up. Example: 7 products give 3
                         // pages, 6 give 2, and 0 never reaches here because the empty case returns
                         // early.
-                        _maxPage = tempPurchase.Count % 3 > 0 ? tempPurchase.Count / 3 + 1 : tempPurchase.Count / 3;
+                        _maxPage = combos.Count % 3 > 0 ? combos.Count / 3 + 1 : combos.Count / 3;
                         IsRightSwitch = _maxPage > 1 ? true : false;
                         for (int i = 1; i <= _maxPage; i++)
                         {
@@ -745,7 +745,7 @@ namespace IxdeNia.ViewModels
                     // These run even if paging setup threw, so the products still appear even when
                     // the page dots could be wrong.
                     IsProductCombosDefault = false;
-                    GetProductCombos.AddRange(tempPurchase);
+                    GetProductCombos.AddRange(combos);
                     _productListLenght = GetProductCombos.Count;
                     CurrentModeType = ToastType.None;
                     IsEnabledSubmitBtn = true;
@@ -930,12 +930,12 @@ namespace IxdeNia.ViewModels
                 IsVerifyCodeTime = 60;
                 _timer.Elapsed += (p, q) =>
                 {
-                    var num = IsVerifyCodeTime;
+                    var secondsLeft = IsVerifyCodeTime;
                     // The guard keeps the count from going below 0 if one more tick fires before
                     // Stop takes effect.
                     if (IsVerifyCodeTime >= 1)
                     {
-                        IsVerifyCodeTime = num - 1;
+                        IsVerifyCodeTime = secondsLeft - 1;
                     }
                     if (IsVerifyCodeTime == 0)
                     {
@@ -1093,8 +1093,8 @@ namespace IxdeNia.ViewModels
                 IsSubmitIoc = true;
                 Task.Run(() =>
                 {
-                    var tempPayInformation = BuyProductcComboServer.GetInstance(combo, phoneData, PhoneVerifyCode, DiscountCode, true);
-                    if (tempPayInformation._isBuyComboSuccess == true)
+                    var purchase = BuyProductcComboServer.GetInstance(combo, phoneData, PhoneVerifyCode, DiscountCode, true);
+                    if (purchase._isBuyComboSuccess == true)
                     {
                         Application.Current.Dispatcher.Invoke(() =>
                         {
@@ -1243,7 +1243,7 @@ namespace IxdeNia.ViewModels
         /// <returns></returns>
         internal string RemovePhone86(string phone)
         {
-            string str;
+            string number;
             try
             {
                 // A number starting with "86" loses those two digits; otherwise any "+86" is
@@ -1251,16 +1251,16 @@ namespace IxdeNia.ViewModels
                 // is a null phone.
                 if (phone.Substring(0, 2) == "86")
                 {
-                    str = phone.Substring(2, phone.Length - 2).Trim();
+                    number = phone.Substring(2, phone.Length - 2).Trim();
                 }
-                else { str = phone.Replace("+86", "").Trim(); }
+                else { number = phone.Replace("+86", "").Trim(); }
             }
             catch (Exception ex)
             {
                 AidedBase.LogProt?.Error(nameof(RemovePhone86), ex);
-                str = phone;
+                number = phone;
             }
-            return str;
+            return number;
         }
         #endregion
     }

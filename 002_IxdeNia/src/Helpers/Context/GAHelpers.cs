@@ -505,14 +505,14 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAGoodsDataLoadTime(DateTime dateTime)
         {
-            string day = null;
+            string label = null;
             DateTime now = DateTime.Now;
             // Elapsed time since dateTime in whole seconds, rounded up: 12,000,000 ticks is 1.2 s
             // and is reported as "2". A start time equal to now gives "0". The caller must pass a
             // time taken with DateTime.Now, because the subtraction uses local ticks.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            day = seconds.ToString();
-            SendGAReport(_productPerformance, "商品确认页获取商品数据的时间", day);
+            label = seconds.ToString();
+            SendGAReport(_productPerformance, "商品确认页获取商品数据的时间", label);
         }
 
         /// <summary>
@@ -522,13 +522,13 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAPaySubmitTime(DateTime dateTime)
         {
-            string day = null;
+            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds as GAGoodsDataLoadTime. For example, 35,000,000 ticks is 3.5
             // s and is reported as "4".
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            day = seconds.ToString();
-            SendGAReport(_productPerformance, "支付页提交的时间", day);
+            label = seconds.ToString();
+            SendGAReport(_productPerformance, "支付页提交的时间", label);
         }
 
         /// <summary>
@@ -538,13 +538,12 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAReloadQRCodeTime(DateTime dateTime)
         {
-            string day = null;
+            string label = null;
             DateTime now = DateTime.Now;
-            // Same rounded-up seconds formula. The label carries the seconds as text, not a date,
-            // whatever the local variable's name says.
+            // Same rounded-up seconds formula. The label carries the seconds as text, not a date.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            day = seconds.ToString();
-            SendGAReport(_productPerformance, "支付页二维码刷新的时间", day);
+            label = seconds.ToString();
+            SendGAReport(_productPerformance, "支付页二维码刷新的时间", label);
         }
 
         /// <summary>
@@ -554,12 +553,12 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAPaySucTime(DateTime dateTime)
         {
-            string day = null;
+            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds formula, measured from the time the caller passes in.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            day = seconds.ToString();
-            SendGAReport(_productPerformance, "支付成功的时间", day);
+            label = seconds.ToString();
+            SendGAReport(_productPerformance, "支付成功的时间", label);
         }
 
         /// <summary>
@@ -569,12 +568,12 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAAutoRegistTime(DateTime dateTime)
         {
-            string day = null;
+            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds formula, measured from the time the caller passes in.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            day = seconds.ToString();
-            SendGAReport(_productPerformance, "自动注册的时间", day);
+            label = seconds.ToString();
+            SendGAReport(_productPerformance, "自动注册的时间", label);
         }
     }
 }
