@@ -235,13 +235,13 @@ namespace IxdeNia.Helpers
                 // The file may be missing or unreadable and yield null. Every access below
                 // therefore uses the null-conditional operator, so a null result leads to no
                 // styling rather than an exception.
-                var recources = AidedBase.ReadJson<StyleResource>("StyleResource.json");
+                var resources = AidedBase.ReadJson<StyleResource>("StyleResource.json");
                 // When the file or its Common section is absent, null is passed here and to the
                 // two fields below instead of keeping an earlier value.
-                TSResourceResetHelper.SetProProductName(recources?.Common?.product_name);
-                BuyShowCountServer.ProducterNmae = recources?.Common?.product_name;
-                BuyShowCountServer.BuyCountuRL = recources?.EmbeddedPurchases?.ShowBuyUrl;
-                EmbeddedPurchase em = recources?.EmbeddedPurchases;
+                TSResourceResetHelper.SetProProductName(resources?.Common?.product_name);
+                BuyShowCountServer.ProducterNmae = resources?.Common?.product_name;
+                BuyShowCountServer.BuyCountuRL = resources?.EmbeddedPurchases?.ShowBuyUrl;
+                EmbeddedPurchase em = resources?.EmbeddedPurchases;
                 // Without an EmbeddedPurchases section, none of the style overrides run and every
                 // dialog keeps the defaults from the merged dictionaries.
                 if (em != null)

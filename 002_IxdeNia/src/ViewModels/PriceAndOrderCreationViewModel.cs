@@ -21,13 +21,13 @@ namespace IxdeNia.ViewModels
 
         private CancellationTokenSource _cancellationTokenSource;
 
-        private bool _isFristPage;
+        private bool _isFirstPage;
 
         private bool _isSelectedPage;
 
         private readonly int _marginNumber;
 
-        private int _productListLenght;
+        private int _productListLength;
 
         private int _maxPage;
 
@@ -567,8 +567,8 @@ namespace IxdeNia.ViewModels
                     if (q <= 0 || _isSelectedPage == false) { return; }
                     // The first dot change after loading is the list selecting page 1 itself, so
                     // it is not counted as a user click.
-                    if (_isFristPage == false) { GAHelpers.GAScrollDotsClicks(); }
-                    _isFristPage = false;
+                    if (_isFirstPage == false) { GAHelpers.GAScrollDotsClicks(); }
+                    _isFirstPage = false;
                     if (q > _currentPage)
                     {
                         // Pages beyond _maxPage are ignored.
@@ -698,7 +698,7 @@ namespace IxdeNia.ViewModels
             try
             {
                 DateTime time;
-                _isFristPage = true;
+                _isFirstPage = true;
                 _isSelectedPage = true;
                 time = DateTime.Now;
                 CurrentModeType = ToastType.Loading;
@@ -746,7 +746,7 @@ namespace IxdeNia.ViewModels
                     // the page dots could be wrong.
                     IsProductCombosDefault = false;
                     GetProductCombos.AddRange(combos);
-                    _productListLenght = GetProductCombos.Count;
+                    _productListLength = GetProductCombos.Count;
                     CurrentModeType = ToastType.None;
                     IsEnabledSubmitBtn = true;
                 }, _cancellationTokenSource, _cancellationTokenSource.Token);
@@ -766,7 +766,7 @@ namespace IxdeNia.ViewModels
                 // for any further jump; otherwise (p - _currentPage) * 3 is negative and Math.Abs
                 // turns it into a rightward shift. Example: 7 products, 3 pages, on page 3 going
                 // to 2 gives 7 - 6 = 1 slot plus 0, so one slot.
-                var margin = Math.Abs(((_maxPage == _currentPage ? Math.Abs(_productListLenght - ((_maxPage - 1) * 3)) + Math.Abs((p - _currentPage + 1) * 3) : (p - _currentPage) * 3) * _marginNumber));
+                var margin = Math.Abs(((_maxPage == _currentPage ? Math.Abs(_productListLength - ((_maxPage - 1) * 3)) + Math.Abs((p - _currentPage + 1) * 3) : (p - _currentPage) * 3) * _marginNumber));
                 Task.Factory.StartNew(() =>
                 {
                     // The slide runs as 8 steps 30 ms apart, about 240 ms, each moving one eighth
@@ -809,7 +809,7 @@ namespace IxdeNia.ViewModels
                 // products it actually holds plus full pages skipped before it. Example: 7
                 // products, page 2 to page 3 gives 7 - 6 + 0 = 1 slot, not 3, so the last item
                 // lines up with the right edge instead of leaving blank slots.
-                var margin = (p * 3 - _productListLenght > 0 ? _productListLenght - ((p - 1) * 3) + (p - _currentPage - 1) * 3 : (p - _currentPage) * 3) * _marginNumber;
+                var margin = (p * 3 - _productListLength > 0 ? _productListLength - ((p - 1) * 3) + (p - _currentPage - 1) * 3 : (p - _currentPage) * 3) * _marginNumber;
                 Task.Factory.StartNew(() =>
                 {
                     for (int i = 0; i < 8; i++)

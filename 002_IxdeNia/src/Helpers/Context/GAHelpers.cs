@@ -57,14 +57,14 @@ namespace IxdeNia.Helpers.Context
             {
                 // All events share this fixed transaction id and an empty source. Only category,
                 // action and label tell them apart.
-                string transctionId = "GAReaport";
+                string transactionId = "GAReaport";
                 string gaSource = "";
                 TS.Base.IGABase gaReport = AidedBase.GABasePort;
                 // When no analytics port is set, the event is not sent, but it can still reach the
                 // local log below.
                 if (gaReport != null)
                 {
-                    gaReport.SendGAReport(0, transctionId, gaSource, category, action, label, true);
+                    gaReport.SendGAReport(0, transactionId, gaSource, category, action, label, true);
                 }
                 // The local text log is written only while this marker file exists. The check runs
                 // on every event, so adding or removing the file takes effect without a restart.
