@@ -57,14 +57,14 @@ namespace CommonRegister.Helpers
             return LogonViewModel;
         }
 
-        volatile static Window mj = null;
+        volatile static Window _currentRegisterWin = null;
         /// <summary>
         /// 当前注册窗口
         /// </summary>
         internal static Window CurrentRegisterWin
         {
-            get => mj;
-            set => mj = value;
+            get => _currentRegisterWin;
+            set => _currentRegisterWin = value;
         }
 
         /// <summary>
@@ -593,15 +593,15 @@ namespace CommonRegister.Helpers
         /// <summary>
         /// 使用自定义的帐户中心
         /// </summary>
-        static volatile Action<Action> mk = null;
+        static volatile Action<Action> _customAccountCenter = null;
         /// <summary>
         /// When this is set, ShowRegister() hands the account-center display to this action instead
         /// of the built-in view.
         /// </summary>
         public static Action<Action> CustomAccountCenter
         {
-            get => mk;
-            set => mk = value;
+            get => _customAccountCenter;
+            set => _customAccountCenter = value;
         }
 
         /// <summary>
