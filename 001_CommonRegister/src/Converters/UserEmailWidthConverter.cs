@@ -26,7 +26,7 @@ namespace CommonRegister.Converters
             if (values[0] == null || values[1] == null)
                 return Binding.DoNothing;
 
-            string str = values[0].ToString();
+            string email = values[0].ToString();
             string username = values[1].ToString();
             Thickness padding = (Thickness)values[2];
             FontFamily fontFamily = values[3] as FontFamily;
@@ -48,11 +48,11 @@ namespace CommonRegister.Converters
                 return Binding.DoNothing;
 
 
-            var formattedText = new FormattedText(str, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, brush);
+            var formattedEmail = new FormattedText(email, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, brush);
 
-            var formattedText2 = new FormattedText(username, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, brush);
+            var formattedUserName = new FormattedText(username, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, brush);
 
-            if (formattedText.WidthIncludingTrailingWhitespace + formattedText2.WidthIncludingTrailingWhitespace + controlWidth > maxWidth)
+            if (formattedEmail.WidthIncludingTrailingWhitespace + formattedUserName.WidthIncludingTrailingWhitespace + controlWidth > maxWidth)
             {
                 maxSize = new FormattedText("...", CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, Brushes.Black).WidthIncludingTrailingWhitespace;
 
@@ -60,21 +60,21 @@ namespace CommonRegister.Converters
                 // until the kept part, the "..." and the user name fit. For example, with "abcd"
                 // it tries "ab...", then "a...", then "...". If even "..." does not fit, the full
                 // e-mail is returned.
-                for (int i = str.Length - 2; i >= 0; i--)
+                for (int i = email.Length - 2; i >= 0; i--)
                 {
-                    var str2 = str.Substring(0, i) + "...";
+                    var shortenedEmail = email.Substring(0, i) + "...";
 
                     // Measures the kept part and the "..." separately, then adds the two widths.
-                    var newSize = new FormattedText(str.Substring(0, i), CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, Brushes.Black).WidthIncludingTrailingWhitespace;
+                    var newSize = new FormattedText(email.Substring(0, i), CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(fontFamily.ToString()), fontSize, Brushes.Black).WidthIncludingTrailingWhitespace;
 
-                    if (newSize + maxSize + formattedText2.WidthIncludingTrailingWhitespace + controlWidth <= maxWidth)
+                    if (newSize + maxSize + formattedUserName.WidthIncludingTrailingWhitespace + controlWidth <= maxWidth)
                     {
-                        return str2;
+                        return shortenedEmail;
                     }
                 }
             }
 
-            return str;
+            return email;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

@@ -98,10 +98,10 @@ namespace CommonRegister.Helpers
         {
             try
             {
-                var net = exception.Message;
+                var message = exception.Message;
                 // Duplicates are matched on the exception message alone. With IsLogTest on,
                 // repeats are always logged.
-                if (_lastException == net)
+                if (_lastException == message)
                 {
                     var now = DateTime.Now;
                     if (now < lastExceptionTime.AddMinutes(1.0))
@@ -115,7 +115,7 @@ namespace CommonRegister.Helpers
 
                 // The window restarts only when something is actually logged, so a message
                 // repeating steadily every 30 seconds is written once per minute at most.
-                _lastException = net;
+                _lastException = message;
                 lastExceptionTime = DateTime.Now;
                 _logger?.Error("当前错误信息：" + format, exception);
             }

@@ -159,12 +159,12 @@ namespace CommonRegister.Helpers
             if (viewData.ResultType == EnumResultType.Success)
                 return;
 
-            bool a = false;
+            bool showNotice = false;
             if (operatetype == EnumCommonRegisterOperateType.GetPermissions)
             {
                 if (viewData.ResultType == EnumResultType.BlackList || viewData.ResultType == EnumResultType.AccountBlackList)
                 {
-                    a = true;
+                    showNotice = true;
                     // A blacklisted permission check clears the stored user info before the
                     // notice, so the account is treated as signed out.
                     NewRegisterBuyHelper.LogonViewModel.ViewData.UserInfo = null;
@@ -172,10 +172,10 @@ namespace CommonRegister.Helpers
             }
             else if (operatetype == EnumCommonRegisterOperateType.LogOnBackground && !ToolKitSupport.IsToolkitSubProgram)
             {
-                a = true;
+                showNotice = true;
             }
 
-            if (!a)
+            if (!showNotice)
                 return;
 
             // If the logon view is already open, the notice is skipped and ResultValue is set to 0

@@ -9,29 +9,29 @@ namespace CommonRegister.Models
     /// </summary>
     internal class VMArg<T1, T2> : EventArgs
     {
-        private readonly T1 _vmlArg;
-        private T2 _vmlRequest;
+        private readonly T1 _paraObj;
+        private T2 _returnObj;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public VMArg(T1 para)
         {
             // The input is fixed at construction; ReturnObj stays default(T2) until a handler sets
             // it.
-            this._vmlArg = para;
+            this._paraObj = para;
         }
 
         public T1 ParaObj
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => _vmlArg;
+            get => _paraObj;
         }
 
         public T2 ReturnObj
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => _vmlRequest;
+            get => _returnObj;
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set => _vmlRequest = value;
+            set => _returnObj = value;
         }
     }
 }

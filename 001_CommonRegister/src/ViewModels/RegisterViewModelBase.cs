@@ -60,15 +60,15 @@ namespace CommonRegister.ViewModels
         /// <summary>
         ///  执行ViewModel方法开始没有参数的事件
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="oper"></param>
         /// <returns></returns>
-        protected int OnVMProcessStarted(EnumCommonRegisterOperateType obj, object arg = null)
+        protected int OnVMProcessStarted(EnumCommonRegisterOperateType oper, object arg = null)
         {
             VMArg<object, bool> vMArg;
-            ViewData.CurrentOperate = obj;
+            ViewData.CurrentOperate = oper;
             vMArg = new VMArg<object, bool>(arg) { ReturnObj = true };
             // Logged on every start, whether or not a subscriber is attached.
-            LogHelper.WriteLog(string.Format("执行{0}， {1}未订阅{{ voidOperateEvent }}操作方法", obj, GetType()));
+            LogHelper.WriteLog(string.Format("执行{0}， {1}未订阅{{ voidOperateEvent }}操作方法", oper, GetType()));
 
             // Copy the delegate before the null check so a subscriber removed on another thread
             // cannot cause a null call.
@@ -77,7 +77,7 @@ namespace CommonRegister.ViewModels
             {
                 // A subscriber can veto the operation by setting vMArg.ReturnObj to false. It
                 // starts as true, so with no subscriber the operation always proceeds.
-                act(obj, vMArg, ViewData);
+                act(oper, vMArg, ViewData);
             }
             // A veto returns 200005, and SyncRunWithEvents then skips func.
             if (!vMArg.ReturnObj) return 200005;
@@ -88,17 +88,17 @@ namespace CommonRegister.ViewModels
         /// <summary>
         /// 方法执行完成的事件
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="oper"></param>
         /// <param name="res"></param>
-        protected void OnVMProcessComplete(EnumCommonRegisterOperateType obj, int res)
+        protected void OnVMProcessComplete(EnumCommonRegisterOperateType oper, int res)
         {
             ViewData.ResultValue = res;
-            LogHelper.WriteLog(string.Format("操作：{0}，返回值：{1}\r\n{2} try执行{3}时未订阅{{ voidOperateEventCompleted }}方法", obj, res, ViewData.ResultType, GetType()));
+            LogHelper.WriteLog(string.Format("操作：{0}，返回值：{1}\r\n{2} try执行{3}时未订阅{{ voidOperateEventCompleted }}方法", oper, res, ViewData.ResultType, GetType()));
 
             var act = VMActionProcessEnded;
             if (act != null)
             {
-                act(obj, ViewData);
+                act(oper, ViewData);
             }
 
         }

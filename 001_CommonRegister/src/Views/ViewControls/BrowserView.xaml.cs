@@ -56,10 +56,10 @@ namespace CommonRegister.Views.ViewControls
                 if (_gaUploadFlag == false)
                 {
                     // Truncated to whole seconds: a 2.9 second load is reported as "2S".
-                    int registSeconds = (int)(DateTime.Now - _beginLoad).TotalSeconds;
+                    int loadSeconds = (int)(DateTime.Now - _beginLoad).TotalSeconds;
                     // Set before the report so a throwing report is still never repeated.
                     _gaUploadFlag = true;
-                    CommonUrlAction.OnGACollect("URLSuccess", GoogleGAStatus.SUCCSS_URLLOAD, string.Format("{0}S", registSeconds));
+                    CommonUrlAction.OnGACollect("URLSuccess", GoogleGAStatus.SUCCSS_URLLOAD, string.Format("{0}S", loadSeconds));
                 }
 
             }
@@ -69,7 +69,7 @@ namespace CommonRegister.Views.ViewControls
 
 
             // Reveals the browser through the dispatcher, after the report.
-            Dispatcher.Invoke(js);
+            Dispatcher.Invoke(ShowBrowserHost);
         }
         private void Browser_NavigateError(object sender, WebBrowserNavigateErrorEventArgs e)
         {
@@ -77,11 +77,11 @@ namespace CommonRegister.Views.ViewControls
             {
                 if (_gaUploadFlag == false)
                 {
-                    int registSeconds = (int)(DateTime.Now - _beginLoad).TotalSeconds;
+                    int loadSeconds = (int)(DateTime.Now - _beginLoad).TotalSeconds;
                     _gaUploadFlag = true;
 
                     // Uses the same action name as success; only the status tells failure apart.
-                    CommonUrlAction.OnGACollect("URLSuccess", GoogleGAStatus.FAIL_URLLOAD, string.Format("{0}S", registSeconds));
+                    CommonUrlAction.OnGACollect("URLSuccess", GoogleGAStatus.FAIL_URLLOAD, string.Format("{0}S", loadSeconds));
                 }
             }
             catch
@@ -96,7 +96,7 @@ namespace CommonRegister.Views.ViewControls
             imgError.Visibility = Visibility.Visible;
         }
 
-        private void js()
+        private void ShowBrowserHost()
         {
             browserHost.Visibility = Visibility.Visible;
         }

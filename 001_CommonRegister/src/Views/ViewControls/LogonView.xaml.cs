@@ -175,9 +175,9 @@ namespace CommonRegister.Views.ViewControls
                         // cannot rely on this window.
                         this.CloseParentWindow();
 
-                        var f = ResourceDictionaryHelper.LogonSuccessAction;
-                        if (f != null)
-                            f();
+                        var logonSuccessAction = ResourceDictionaryHelper.LogonSuccessAction;
+                        if (logonSuccessAction != null)
+                            logonSuccessAction();
                     }
                     break;
                 case EnumResultType.EmailError:

@@ -47,7 +47,7 @@ namespace CommonRegister.Views.ViewControls
                 //先绑定事件
                 RegisterViewModelBase.VMActionProcessStartedWithArg += (operatetype, arg, viewdata) => NotifyEveryView((view) => view.VMOperateStarted(operatetype, arg, viewdata));
                 RegisterViewModelBase.VMActionProcessEnded += (operatetype, viewData) => NotifyEveryView((view) => view.VMProcessEnded(operatetype, viewData));
-                RegisterViewModelBase.VMActionResult += (resultType, arg2) => NotifyEveryView((view) => view.VMResult(resultType, arg2));
+                RegisterViewModelBase.VMActionResult += (resultType, viewData) => NotifyEveryView((view) => view.VMResult(resultType, viewData));
             }
             catch
             {
@@ -248,17 +248,17 @@ namespace CommonRegister.Views.ViewControls
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void VMResult(EnumResultType resultType, ViewDataBase arg2)
+        private void VMResult(EnumResultType resultType, ViewDataBase viewData)
         {
             // Queued like VMProcessEnded, so results arrive in the UI thread's queue order.
             this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
             {
                 try
                 {
-                    // A null arg2 throws here, so the error is logged and OnViewShowResult is not
+                    // A null viewData throws here, so the error is logged and OnViewShowResult is not
                     // called.
-                    LogHelper.WriteLog($"外部返回{arg2.CurrentOperate}的结果{resultType},VM:{this.GetType()}");
-                    OnViewShowResult(resultType, arg2);
+                    LogHelper.WriteLog($"外部返回{viewData.CurrentOperate}的结果{resultType},VM:{this.GetType()}");
+                    OnViewShowResult(resultType, viewData);
                 }
                 catch (Exception error)
                 {
