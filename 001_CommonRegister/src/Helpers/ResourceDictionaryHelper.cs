@@ -190,13 +190,13 @@ namespace CommonRegister.Helpers
             else
             {
                 System.Globalization.CultureInfo cltw = new System.Globalization.CultureInfo("zh-TW");
-                System.Globalization.CultureInfo chineseTraditional = new System.Globalization.CultureInfo("de-DE");
+                System.Globalization.CultureInfo german = new System.Globalization.CultureInfo("de-DE");
                 // Cultures are matched on ThreeLetterWindowsLanguageName, so any culture that
                 // shares a Windows language code with the reference maps to the same flag. Other
                 // cultures use the two-letter ISO code. For example, en-US gives "en".
                 if (cltw.ThreeLetterWindowsLanguageName == CurrentCulture.ThreeLetterWindowsLanguageName)
                     res = "tw";
-                else if (chineseTraditional.ThreeLetterWindowsLanguageName == CurrentCulture.ThreeLetterWindowsLanguageName)
+                else if (german.ThreeLetterWindowsLanguageName == CurrentCulture.ThreeLetterWindowsLanguageName)
                     res = "de";
                 else
                     res = CurrentCulture.TwoLetterISOLanguageName;
