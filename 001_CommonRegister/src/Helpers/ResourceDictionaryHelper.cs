@@ -124,7 +124,7 @@ namespace CommonRegister.Helpers
                             // Existing keys are overwritten, so the last loaded language replaces
                             // the earlier strings instead of raising a duplicate-key error.
                             if (!Application.Current.Resources.Contains(key))
-                                ((ResourceDictionary)Application.Current.Resources).Add(key, value);
+                                Application.Current.Resources.Add(key, value);
                             else
                                 Application.Current.Resources[key] = value;
                         }
@@ -166,7 +166,7 @@ namespace CommonRegister.Helpers
                         string value = en.Value.ToString();
                         //若本地语言资源库已存在该key值，则重新赋值，若不存在则添加
                         if (Application.Current.Resources.Contains(key))
-                            ((ResourceDictionary)Application.Current.Resources)[key] = value;
+                            Application.Current.Resources[key] = value;
                         else
                             Application.Current.Resources.Add(key, value);
                     }
@@ -444,7 +444,7 @@ namespace CommonRegister.Helpers
         {
             // The existing key is removed and set again inside BeginInit/EndInit. Unlike
             // SetResource, failures here are not caught and reach the caller.
-            ResourceDictionary res = (ResourceDictionary)Application.Current.Resources;
+            ResourceDictionary res = Application.Current.Resources;
             res.BeginInit();
             if (res.Contains(resourceName))
             {

@@ -42,7 +42,7 @@ namespace CommonRegister.Web
                 RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 // The mode is stored as a DWORD, for example 11000 for version 11.
-                key.SetValue(appName, (UInt32)value, RegistryValueKind.DWord);
+                key.SetValue(appName, value, RegistryValueKind.DWord);
             }
         }
 

@@ -393,7 +393,7 @@ namespace CommonRegister.ViewModels.NewRegister
         public void FormatInfos()
         {
             // If no user is signed in, nothing is formatted, and the previous display values stay.
-            var userinfo = ViewData.UserInfo as LogonResponseData;
+            var userinfo = ViewData.UserInfo;
             if (userinfo == null) return;
             try
             {
