@@ -103,8 +103,7 @@ namespace CommonRegister.Helpers
                 // repeats are always logged.
                 if (_lastException == message)
                 {
-                    var now = DateTime.Now;
-                    if (now < lastExceptionTime.AddMinutes(1.0))
+                    if (DateTime.Now < lastExceptionTime.AddMinutes(1.0))
                     {
                         if (!IsLogTest)
                         {

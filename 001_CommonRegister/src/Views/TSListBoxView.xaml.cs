@@ -324,9 +324,7 @@ namespace CommonRegister.Views
         {
             UpdateList(() =>
             {
-                var rst = _orignalItems.Where(x => predicate(x));
-
-                _showItems = rst;
+                _showItems = _orignalItems.Where(x => predicate(x));
             }, true, true, ActionSearchCompleted);
         }
 

@@ -36,8 +36,6 @@ namespace CommonRegister.Views.ViewControls
         {
             CommonUrlAction.OnGACollect("userPermission", "account", "");
 
-            AccountInfoViewModel vm = NewRegisterBuyHelper.AccountInfoViewModel;
-
             if (NewRegisterBuyHelper.UserInfo != null)
             {
                 string access_token = NewRegisterBuyHelper.UserInfo.access_token;

@@ -70,8 +70,7 @@ namespace CommonRegister.Views.ViewControls
             {
                 try
                 {
-                    var view = views[i];
-                    act?.Invoke(view);
+                    act?.Invoke(views[i]);
                 }
                 catch (Exception) { }
             }
