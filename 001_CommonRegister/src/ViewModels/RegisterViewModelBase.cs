@@ -80,7 +80,7 @@ namespace CommonRegister.ViewModels
                 act(oper, vMArg, ViewData);
             }
             // A veto returns 200005, and SyncRunWithEvents then skips func.
-            if (!vMArg.ReturnObj) return 200005;
+            if (!vMArg.ReturnObj) return (int)EnumResultType.Refused;
             return 0;
         }
 
@@ -125,7 +125,7 @@ namespace CommonRegister.ViewModels
             {
                 // A pending stop overwrites any earlier result with 200001. Any nonzero result,
                 // from a stop or an earlier failure, means the caller should stop.
-                ViewData.ResultValue = 200001;
+                ViewData.ResultValue = (int)EnumResultType.Stopped;
             }
             return ViewData.ResultValue != 0;
         }
@@ -156,7 +156,7 @@ namespace CommonRegister.ViewModels
                 LogHelper.WriteErrorLog(string.Format("执行{0}时遇到内部代码异常，错误信息：{1}，{2}", oper, ex.Message, GetType()));
                 // Any exception becomes 200003, so OnVMProcessComplete below still runs and
                 // subscribers always see the end event.
-                result = 200003;
+                result = (int)EnumResultType.InnerException;
             }
 
             OnVMProcessComplete(oper, result);
@@ -201,7 +201,7 @@ namespace CommonRegister.ViewModels
                 catch (Exception ex)
                 {
                     LogHelper.WriteErrorLog(@"执行方法" + func.Method.Name + @"时遇到异常:" + ex.Message + @"(" + GetType().Name);
-                    ret = 200003;
+                    ret = (int)EnumResultType.InnerException;
                 }
                 // IsRunning is cleared before the stop check, so a new run may start while this
                 // result is still being written.
@@ -210,7 +210,7 @@ namespace CommonRegister.ViewModels
                 // the flag for the next run.
                 if (ViewData.IsStopping)
                 {
-                    ret = 200001;
+                    ret = (int)EnumResultType.Stopped;
                     ViewData.IsStopping = false;
                 }
                 ViewData.ResultValue = ret;
