@@ -167,7 +167,7 @@ namespace CommonRegister.Views
         {
             try
             {
-                bool? r = false;
+                bool? allSelected = false;
 
                 if (_showItems != null)
                 {
@@ -175,16 +175,16 @@ namespace CommonRegister.Views
 
                     if (selectCount > 0)
                     {
-                        r = null;
+                        allSelected = null;
 
                         if (selectCount == _showItems.Count())
                         {
-                            r = true;
+                            allSelected = true;
                         }
                     }
                 }
 
-                ActionItemsSelectionChanged?.Invoke(r);
+                ActionItemsSelectionChanged?.Invoke(allSelected);
             }
             catch (Exception ex)
             {
@@ -306,17 +306,17 @@ namespace CommonRegister.Views
              {
                  // keySelector is called during the UI-thread enumeration, not on the worker,
                  // because OrderBy is deferred.
-                 IOrderedEnumerable<ISelectableItem> rst = null;
+                 IOrderedEnumerable<ISelectableItem> sorted = null;
                  if (direction == ListSortDirection.Ascending)
                  {
-                     rst = _showItems.OrderBy(x => keySelector(x));
+                     sorted = _showItems.OrderBy(x => keySelector(x));
                  }
                  else
                  {
-                     rst = _showItems.OrderByDescending(x => keySelector(x));
+                     sorted = _showItems.OrderByDescending(x => keySelector(x));
                  }
 
-                 _showItems = rst;
+                 _showItems = sorted;
              }, false, true, ActionSortCompleted);
         }
 
