@@ -1,4 +1,4 @@
-// Stand-in for the obfuscator's string table that RegisterInteractivHelper.DecodeString reads. By the
+// Stand-in for the hidden string table that RegisterInteractivHelper.DecodeString reads. By the
 // project's rule nothing is decoded here: each id comes back as its own number, never as a text.
 namespace vJiGl01UUJfXfNWas3
 {

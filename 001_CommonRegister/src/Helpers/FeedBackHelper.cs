@@ -201,19 +201,18 @@ namespace CommonRegister.Helpers
             var files = Directory.GetFiles(src);
             foreach (var file in files)
             {
-                var name = file;
                 if (fileType != LogType.ALL)
                 {
                     if (!Path.GetExtension(file).ToLower().Contains(fileType))
                         continue;
                 }
-                var destFile = saveFilePath + @"\" + Path.GetFileName(name);
+                var destFile = saveFilePath + @"\" + Path.GetFileName(file);
 
                 // Files already present in the temporary folder are kept as they are, so a
                 // leftover folder from a failed run is reused rather than refreshed.
                 if (File.Exists(destFile))
                     continue;
-                File.Copy(name, destFile, true);
+                File.Copy(file, destFile, true);
             }
         }
 

@@ -19,8 +19,7 @@ namespace CommonRegister.Views.ViewControls
     public partial class LogonView : ViewControlBase
     {
         /// <summary>
-        /// Assigned outside the shown code; every handler here dereferences it, so it must be set
-        /// before the view loads or any button is clicked.
+        /// Assigned in the constructor; every handler here dereferences it.
         /// </summary>
         private LogonViewModel vm = null;
         /// <summary>
