@@ -72,9 +72,9 @@ namespace Tests
         static HashSet<string> LookedUpKeys()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "001_CommonRegister")))
+            while (!Directory.Exists(Path.Combine(dir.FullName, "CommonRegister", "src")))
                 dir = dir.Parent;
-            var files = Directory.GetFiles(Path.Combine(dir.FullName, "001_CommonRegister", "src"), "*.*", SearchOption.AllDirectories)
+            var files = Directory.GetFiles(Path.Combine(dir.FullName, "CommonRegister", "src"), "*.*", SearchOption.AllDirectories)
                 .Where(f => f.EndsWith(".cs") || f.EndsWith(".xaml")).Select(File.ReadAllText).ToList();
             Func<string, IEnumerable<string>> all = pattern =>
                 files.SelectMany(t => Regex.Matches(t, pattern).Cast<Match>().Select(m => m.Groups[1].Value));
