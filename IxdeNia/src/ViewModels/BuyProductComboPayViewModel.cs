@@ -507,7 +507,7 @@ namespace IxdeNia.ViewModels
                             return;
                         }
 
-                        string statusCode = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
+                        string wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                         if (_isStopFlag || watcher != _timeoutWatcher)
                         {
                             return;
@@ -515,7 +515,7 @@ namespace IxdeNia.ViewModels
 
                         // "-1" is treated as a network failure: the toast is shown and the loop
                         // retries on the next five-second cycle without ending the order.
-                        if (statusCode == AidedBase.OrderDetailPay)
+                        if (wait == "-1")
                         {
                             CurrentModeType = ToastType.InternetError;
                             continue;
@@ -530,14 +530,14 @@ namespace IxdeNia.ViewModels
 
                         // A first "400" is queried once more straight away, so a single failed
                         // response does not end the payment on its own.
-                        if (statusCode == "400")
+                        if (wait == "400")
                         {
                             if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
                             }
 
-                            statusCode = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
+                            wait = PayYesOrderDetailSever.GetInstance(_orderToken).StatusCode;
                             if (_isStopFlag || watcher != _timeoutWatcher)
                             {
                                 return;
@@ -546,7 +546,7 @@ namespace IxdeNia.ViewModels
 
                         // Two "400" responses in a row stop the timers and set _isStopFlag, so the
                         // loop returns at its next check.
-                        if (statusCode == "400")
+                        if (wait == "400")
                         {
                             CurrentModeType = ToastType.OrderFailedFeedBack;
                             DestroyTimerResource();
@@ -554,7 +554,7 @@ namespace IxdeNia.ViewModels
 
                         // Success needs both the "200" code and a non-null OrderInformation; a
                         // "200" without order details just polls again.
-                        if (statusCode == "200" && PayYesOrderDetailSever.OrderInformation != null)
+                        if (wait == "200" && PayYesOrderDetailSever.OrderInformation != null)
                         {
                             AidedBase.LogProt?.Info("支付成功，订单号：" + PayYesOrderDetailSever.OrderInformation?.CustomOid);
                             GAHelpers.GAPaymentSuccessful();
