@@ -62,17 +62,17 @@ public class TSChinesePurchaseBaseHelper
     /// <summary>
     /// 产品购买
     /// </summary>
-    /// <param name="cartmsg"></param>
+    /// <param name="cart"></param>
     /// <param name="payment"></param>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal static void ShowProductComboPayDialog(ShoppingCart cartmsg, List<PaymentMethod> payment)
+    internal static void ShowProductComboPayDialog(ShoppingCart cart, List<PaymentMethod> payment)
     {
         try
         {
             AidedBase.LogProt?.Info("执行产品购买");
 
             var buyProductComboPayView = new BuyProductComboPayView();
-            buyProductComboPayView.DataContext = new BuyProductComboPayViewModel(cartmsg, payment, buyProductComboPayView);
+            buyProductComboPayView.DataContext = new BuyProductComboPayViewModel(cart, payment, buyProductComboPayView);
             buyProductComboPayView.ShowInTaskbar = false;
             buyProductComboPayView.Owner = Application.Current.MainWindow;
             buyProductComboPayView.WindowStartupLocation = WindowStartupLocation.CenterOwner;

@@ -116,13 +116,13 @@ namespace IxdeNia.Services
                 {
                     _isBuyComboSuccess = false;
                     _massage = "Click_Buy_Failed";
-                    _serverStatusCode = "false";
+                    _serverStatusCode = Resources.Language.Resource.PING_PRODUCT_COMBO_SERVER_NETWORK_ERRRER_CODE;
                 }
                 else if (jsonresult == "timeout")// 返回超时
                 {
                     _isBuyComboSuccess = false;
                     _massage = "Click_Buy_Failed";
-                    _serverStatusCode = "false";
+                    _serverStatusCode = Resources.Language.Resource.PING_PRODUCT_COMBO_SERVER_NETWORK_ERRRER_CODE;
                     Helpers.Context.GAHelpers.GAPaySubmitFailedReason("Click_Buy_StatusError");
                 }
                 else

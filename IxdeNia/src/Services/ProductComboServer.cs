@@ -63,7 +63,7 @@ namespace IxdeNia.Services
                 var httpHelperBase = new HttpHelperBase();
                 _paramenter.Add("aid", aid.ToString());
 
-                _paramenter.Add("deviceType", 1.ToString());
+                _paramenter.Add("deviceType", "1");
                 var url = AidedBase.GetHttpUrlStitch(this.address);
                 var httpPatamenter = AidedBase.GetHttpPatamenter(_paramenter);
                 var productGetingText = httpHelperBase.GetProduct(url, httpPatamenter);

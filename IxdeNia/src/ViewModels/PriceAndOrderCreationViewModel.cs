@@ -558,26 +558,26 @@ namespace IxdeNia.ViewModels
         {
             get
             {
-                return new RelayCommand<int>((q) =>
+                return new RelayCommand<int>((page) =>
                 {
                     AidedBase.LogProt?.Info("开始执行小程序更改当前所在的产品列表页事件");
-                    // q <= 0 is ignored, and so is any change raised while the left or right
+                    // page <= 0 is ignored, and so is any change raised while the left or right
                     // buttons move the page, because _isSelectedPage is false then; that stops the
                     // dot binding from starting a second slide.
-                    if (q <= 0 || _isSelectedPage == false) { return; }
+                    if (page <= 0 || _isSelectedPage == false) { return; }
                     // The first dot change after loading is the list selecting page 1 itself, so
                     // it is not counted as a user click.
                     if (_isFirstPage == false) { GAHelpers.GAScrollDotsClicks(); }
                     _isFirstPage = false;
-                    if (q > _currentPage)
+                    if (page > _currentPage)
                     {
                         // Pages beyond _maxPage are ignored.
-                        if (q <= _maxPage) { RightPageChoose(q); }
+                        if (page <= _maxPage) { RightPageChoose(page); }
                         return;
                     }
-                    if (q < _currentPage)
+                    if (page < _currentPage)
                     {
-                        LeftPageChoose(q);
+                        LeftPageChoose(page);
                     }
                 });
             }
@@ -928,7 +928,7 @@ namespace IxdeNia.ViewModels
                 _timer.AutoReset = true;
                 _timer.Interval = 1000;
                 IsVerifyCodeTime = 60;
-                _timer.Elapsed += (p, q) =>
+                _timer.Elapsed += (sender, e) =>
                 {
                     var secondsLeft = IsVerifyCodeTime;
                     // The guard keeps the count from going below 0 if one more tick fires before

@@ -134,13 +134,13 @@ namespace IxdeNia.Helpers.Context
                     fileStream.Close();
                     fileStream = null;
                 }
-                ILogBase gaLog = AidedBase.LogProt;
+                ILogBase logger = AidedBase.LogProt;
                 // Without a logger the error is dropped silently.
-                if (gaLog == null)
+                if (logger == null)
                 {
                     return;
                 }
-                gaLog.Error("【Helper In GAHelpers.WriteGaLogFile】" + ex.Message, ex);
+                logger.Error("【Helper In GAHelpers.WriteGaLogFile】" + ex.Message, ex);
             }
         }
 
@@ -505,14 +505,12 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAGoodsDataLoadTime(DateTime dateTime)
         {
-            string label = null;
             DateTime now = DateTime.Now;
             // Elapsed time since dateTime in whole seconds, rounded up: 12,000,000 ticks is 1.2 s
             // and is reported as "2". A start time equal to now gives "0". The caller must pass a
             // time taken with DateTime.Now, because the subtraction uses local ticks.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            label = seconds.ToString();
-            SendGAReport(_productPerformance, "商品确认页获取商品数据的时间", label);
+            SendGAReport(_productPerformance, "商品确认页获取商品数据的时间", seconds.ToString());
         }
 
         /// <summary>
@@ -522,13 +520,11 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAPaySubmitTime(DateTime dateTime)
         {
-            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds as GAGoodsDataLoadTime. For example, 35,000,000 ticks is 3.5
             // s and is reported as "4".
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            label = seconds.ToString();
-            SendGAReport(_productPerformance, "支付页提交的时间", label);
+            SendGAReport(_productPerformance, "支付页提交的时间", seconds.ToString());
         }
 
         /// <summary>
@@ -538,12 +534,10 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAReloadQRCodeTime(DateTime dateTime)
         {
-            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds formula. The label carries the seconds as text, not a date.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            label = seconds.ToString();
-            SendGAReport(_productPerformance, "支付页二维码刷新的时间", label);
+            SendGAReport(_productPerformance, "支付页二维码刷新的时间", seconds.ToString());
         }
 
         /// <summary>
@@ -553,12 +547,10 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAPaySucTime(DateTime dateTime)
         {
-            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds formula, measured from the time the caller passes in.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            label = seconds.ToString();
-            SendGAReport(_productPerformance, "支付成功的时间", label);
+            SendGAReport(_productPerformance, "支付成功的时间", seconds.ToString());
         }
 
         /// <summary>
@@ -568,12 +560,10 @@ namespace IxdeNia.Helpers.Context
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void GAAutoRegistTime(DateTime dateTime)
         {
-            string label = null;
             DateTime now = DateTime.Now;
             // Same rounded-up seconds formula, measured from the time the caller passes in.
             double seconds = Math.Ceiling((now.Ticks - dateTime.Ticks) * 1.0 / (TimeSpan.TicksPerMillisecond * 1000.0));
-            label = seconds.ToString();
-            SendGAReport(_productPerformance, "自动注册的时间", label);
+            SendGAReport(_productPerformance, "自动注册的时间", seconds.ToString());
         }
     }
 }
