@@ -334,22 +334,22 @@ namespace CommonRegister.Helpers
         /// <param name="isNewAccountSystem"></param>
         public static void ShowCNBuy(string url, Window owner, bool isNewAccountSystem = false, double webHeight = 477)
         {
-            var xmlPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ini_version.txt");
-            if (File.Exists(xmlPath))
+            var versionFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ini_version.txt");
+            if (File.Exists(versionFilePath))
             {
-                string[] hostArray = File.ReadAllLines(xmlPath, Encoding.UTF8);
+                string[] hostArray = File.ReadAllLines(versionFilePath, Encoding.UTF8);
                 foreach (var item in hostArray)
                 {
                     //注意用的是等号作为分隔符
-                    var index1 = item.LastIndexOf("=");
-                    var index2 = item.LastIndexOf("/");
+                    var equalsIndex = item.LastIndexOf("=");
+                    var slashIndex = item.LastIndexOf("/");
                     // A line is used only when it has an "=" before its last "/". The host is the
                     // text between them, so "x=abc.cn/" gives "abc.cn".
-                    if (index1 == -1 || index2 == -1 || index2 <= index1)
+                    if (equalsIndex == -1 || slashIndex == -1 || slashIndex <= equalsIndex)
                     {
                         continue;
                     }
-                    var host = item.Substring(index1 + 1, index2 - index1 - 1);
+                    var host = item.Substring(equalsIndex + 1, slashIndex - equalsIndex - 1);
                     if (string.IsNullOrWhiteSpace(host))
                     {
                         continue;
@@ -420,8 +420,8 @@ namespace CommonRegister.Helpers
 
         internal static void ShowLogonView()
         {
-            double w = (ResourceDictionaryHelper.LogonBanner == null) ? 500 : 700;
-            DialogHelper.ShowSingtonDialog(new LogonView(), w, "");
+            double width = (ResourceDictionaryHelper.LogonBanner == null) ? 500 : 700;
+            DialogHelper.ShowSingtonDialog(new LogonView(), width, "");
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace CommonRegister.Helpers
         /// <summary>
         /// 加载视图模型回来的处理开始
         /// </summary>
-        protected void FunStarted(EnumCommonRegisterOperateType type, VMArg<object, bool> args, ViewDataBase database)
+        protected void FunStarted(EnumCommonRegisterOperateType type, VMArg<object, bool> args, ViewDataBase viewData)
         {
 
 
@@ -207,26 +207,26 @@ namespace CommonRegister.Helpers
                 NewRegisterBuyHelper.ShowLogonView();
             };
 
-            Application ap = Application.Current;
-            if(ap==null)
+            Application app = Application.Current;
+            if(app==null)
             {
                 return;
             }
-            var di = ap.Dispatcher;
-            if (di == null)
+            var dispatcher = app.Dispatcher;
+            if (dispatcher == null)
             {
                 return;
             }
             // The dialog creates a new window, so it must run on the UI thread; Invoke blocks the
             // raising thread until the dialog closes. With no Application or Dispatcher, as in a
             // host without WPF, nothing is shown.
-            di.Invoke(action); //必须主线程执行，新的窗体需要使用
+            dispatcher.Invoke(action); //必须主线程执行，新的窗体需要使用
         }
 
         /// <summary>
         /// 加载视图模型获取结果
         /// </summary>
-        protected void FunResult(EnumResultType type, ViewDataBase database)
+        protected void FunResult(EnumResultType type, ViewDataBase viewData)
         {
         }
     }

@@ -4,7 +4,7 @@ namespace CommonRegister.Models
 {
 	class LogonViewData : ViewDataBase
 	{
-        HttpJsons.LogonResponseData _data;
+        HttpJsons.LogonResponseData _userInfo;
         string _account;
         string _ExpireTime;
         string _UsedPCInfo;
@@ -13,10 +13,10 @@ namespace CommonRegister.Models
         int _registerDeviceResult;
 		public HttpJsons.LogonResponseData UserInfo
         {
-            get { return _data; }
+            get { return _userInfo; }
             set
             {
-                _data = value;
+                _userInfo = value;
                 RaisePropertyChanged(nameof(UserInfo));
                 // IsRegisted is computed from UserInfo, so every UserInfo change must also notify
                 // it or bindings keep the old value.

@@ -141,7 +141,7 @@ namespace CommonRegister.Web
         public static void SetBrowserEmulation(int ieVersion)
         {
             uint mode = default(uint);
-            string path = default(string);
+            string appName = default(string);
             try
             {
                 // In the designer no registry values are written, so dropping the control on a
@@ -156,16 +156,16 @@ namespace CommonRegister.Web
                     //获取浏览器模式
                     mode = GetEmulationMode(ieVersion);
                     //获取程序名
-                    path = Path.GetFileName(
+                    appName = Path.GetFileName(
                         Process.GetCurrentProcess().MainModule.FileName);
                 }
                 // The three values are written in this order. An exception in any write skips the
                 // remaining ones and is only logged.
-                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrw"), path, mode);
+                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrw"), appName, mode);
                 //ie 11
-                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrxHetlgI1BOVg=="), path, 1);
+                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrxHetlgI1BOVg=="), appName, 1);
                 //webOC
-                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrxHetlgI1BOVkcuZG6viBxy15UpFoXz"), path, 1);
+                SetBrowserFeatureControlKey(XXTEA.Decrypt("kq4+ZaV8rFagQWC6lFOP9M62Ekk9XBBR037ua6MTUPS+p0NZWgKX8+7wvuZ2ck9/rCrxHetlgI1BOVkcuZG6viBxy15UpFoXz"), appName, 1);
             }
             catch (Exception ex)
             {

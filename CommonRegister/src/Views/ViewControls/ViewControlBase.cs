@@ -202,7 +202,7 @@ namespace CommonRegister.Views.ViewControls
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal virtual void OnViewShowResult(EnumResultType iresult, ViewDataBase operateResultInfo)
+        internal virtual void OnViewShowResult(EnumResultType resultType, ViewDataBase operateResultInfo)
         { }
 
         /// <summary>
