@@ -99,25 +99,25 @@ namespace CommonRegister.Helpers
         /// <param name="fileType">文件类型</param>
         [Obsolete("此方法已无效，请使用FeedbackCommon公共库", false)]
         public static void CreateZipFile( string filesPath, bool copy,
-            string targetPath = "", string fileZipName = "", string fileType = "*" )
+            string targetPath = "", string fileZipName = "", string fileType = LogType.ALL )
         {
             if (!Directory.Exists(filesPath))
             {
                 Console.WriteLine("Directory not found: {0}", filesPath);
                 return;
             }
-            var zipUrl = "";
+            var zipPath = "";
             if (targetPath.IsNullOrEmpty())
                 targetPath = filesPath;
             if (fileZipName.IsNullOrEmpty())
                 fileZipName = Resources.Log_Pack;
             else
                 fileZipName = @"\" + fileZipName;
-            zipUrl = targetPath + fileZipName;
+            zipPath = targetPath + fileZipName;
             // An existing archive is removed first so File.Create starts from an empty file
             // instead of mixing entries from an earlier run.
-            if (File.Exists(zipUrl))
-                File.Delete(zipUrl);
+            if (File.Exists(zipPath))
+                File.Delete(zipPath);
             var tempPath = filesPath;
             if (copy)
             {
@@ -131,9 +131,9 @@ namespace CommonRegister.Helpers
             try
             {
                 var files = Directory.GetFiles(tempPath);
-                using (var s = new ZipOutputStream(File.Create(zipUrl)))
+                using (var zipStream = new ZipOutputStream(File.Create(zipPath)))
                 {
-                    s.SetLevel(9);
+                    zipStream.SetLevel(9);
 
                     byte[] buffer = new byte[51200];
                     foreach (var file in files)
@@ -147,10 +147,10 @@ namespace CommonRegister.Helpers
                             if (!Path.GetExtension(file).ToLower().Contains(fileType))
                                 continue;
                         }
-                        FileZipEntry(file, s, buffer);
+                        FileZipEntry(file, zipStream, buffer);
                     }
-                    s.Finish();
-                    s.Close();
+                    zipStream.Finish();
+                    zipStream.Close();
                 }
                 // The temporary folder is deleted only after a successful pack; on an exception it
                 // stays behind.
@@ -167,16 +167,16 @@ namespace CommonRegister.Helpers
         /// 写入文件到压缩包中
         /// </summary>
         /// <param name="file"></param>
-        /// <param name="s"></param>
+        /// <param name="zipStream"></param>
         /// <param name="buffer"></param>
-        static void FileZipEntry( string file, ZipOutputStream s, byte[] buffer )
+        static void FileZipEntry( string file, ZipOutputStream zipStream, byte[] buffer )
         {
-            var entry = new ZipEntry(Path.GetFileName(@file))
+            var entry = new ZipEntry(Path.GetFileName(file))
             {
                 DateTime = DateTime.Now
             };
-            s.PutNextEntry(entry);
-            using (FileStream fs = File.OpenRead(@file))
+            zipStream.PutNextEntry(entry);
+            using (FileStream fs = File.OpenRead(file))
             {
                 int sourceBytes;
                 do
@@ -184,7 +184,7 @@ namespace CommonRegister.Helpers
                     // Read returns 0 only at end of file; the loop still writes that empty final
                     // chunk before stopping, which adds nothing to the entry.
                     sourceBytes = fs.Read(buffer, 0, buffer.Length);
-                    s.Write(buffer, 0, sourceBytes);
+                    zipStream.Write(buffer, 0, sourceBytes);
                 } while (sourceBytes > 0);
             }
         }
@@ -196,7 +196,7 @@ namespace CommonRegister.Helpers
         /// <param name="saveFilePath"></param>
         /// <param name="fileType"></param>
         [Obsolete("此方法已无效，请使用FeedbackCommon公共库", false)]
-        public static void CopyFile( string src, string saveFilePath, string fileType = "*" )
+        public static void CopyFile( string src, string saveFilePath, string fileType = LogType.ALL )
         {
             var files = Directory.GetFiles(src);
             foreach (var file in files)

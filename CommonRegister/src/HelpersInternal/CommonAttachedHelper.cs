@@ -406,8 +406,7 @@ namespace CommonRegister.HelpersInternal
 			// This is the fully qualified enum, spelled out to avoid confusion with the Placement
 			// property name.
 			CommonAttachedHelper.PlacementProperty = DependencyProperty.RegisterAttached("Placement", typeof(PlacementMode), typeof(CommonAttachedHelper), new FrameworkPropertyMetadata(System.Windows.Controls.Primitives.PlacementMode.Absolute, FrameworkPropertyMetadataOptions.AffectsRender | FrameworkPropertyMetadataOptions.Inherits));
-			// The explicit boxing is equivalent to passing default(Thickness) directly. Either way
-			// each element starts with zero padding on all four edges.
+			// Each element starts with zero padding on all four edges.
 			CommonAttachedHelper.PaddingProperty = DependencyProperty.RegisterAttached("Padding", typeof(Thickness), typeof(CommonAttachedHelper), new FrameworkPropertyMetadata(default(Thickness), FrameworkPropertyMetadataOptions.AffectsRender | FrameworkPropertyMetadataOptions.Inherits));
 			CommonAttachedHelper.PressIconProperty = DependencyProperty.RegisterAttached("PressIcon", typeof(object), typeof(CommonAttachedHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender | FrameworkPropertyMetadataOptions.Inherits));
 			CommonAttachedHelper.ForePressCheckBrushProperty = DependencyProperty.RegisterAttached("ForePressCheckBrush", typeof(Brush), typeof(CommonAttachedHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender | FrameworkPropertyMetadataOptions.Inherits));

@@ -77,7 +77,7 @@ namespace CommonRegister.Views
             // The match is case-insensitive, and the input is trimmed before it is tested. A null
             // or empty string returns false before the regex runs.
             string emailRegex = "^[a-zA-Z0-9]([\\w\\.-]*.)?@\\w+((\\.[a-z\\d]{2,6}){1,2})+$";
-            var re = new Regex(@emailRegex, RegexOptions.IgnoreCase);
+            var re = new Regex(emailRegex, RegexOptions.IgnoreCase);
             email = email.Trim();
             return re.IsMatch(email);
         }
@@ -115,7 +115,7 @@ namespace CommonRegister.Views
             }
             // Texts are captured before the task starts so the worker does not read WPF controls.
             var emailText = emailTbox.Text;
-            var contentext = "客户描述：" + feedBackContentTxt1.Text + "," + feedBackContentTxt2.Text + "," + "客户邮箱：" + emailText + "，联系信息：" + _info;
+            var contentText = "客户描述：" + feedBackContentTxt1.Text + "," + feedBackContentTxt2.Text + "," + "客户邮箱：" + emailText + "，联系信息：" + _info;
 
             // Read here on the UI thread, because the background task may not touch the CheckBox.
             var ischeckLog = logsCheckBox.IsChecked.Value;
@@ -137,7 +137,7 @@ namespace CommonRegister.Views
                                           // This short pause gives ShowDialog a chance to open the
                                           // dialog before the task may report a result to it.
                                           Thread.Sleep(100);
-                                          bool isresult = false;
+                                          bool isSent = false;
 
                                           try
                                           {
@@ -170,7 +170,7 @@ namespace CommonRegister.Views
                                                           // Renames each screenshot to pic_01, pic_02 and so
                                                           // on, keeping its extension. With two images this
                                                           // gives pic_01.jpg and pic_02.jpg inside TempFiles.
-                                                          File.Copy(filei.ToString(), string.Format(@"{0}\pic_0{1}{2}", targetPath, pic, Path.GetExtension(filei)), true);
+                                                          File.Copy(filei, string.Format(@"{0}\pic_0{1}{2}", targetPath, pic, Path.GetExtension(filei)), true);
                                                           pic++;
                                                       }
                                                   }
@@ -189,7 +189,7 @@ namespace CommonRegister.Views
                                                   int pic = 1;
                                                   foreach (string filei in imgNameFileList)
                                                   {
-                                                      File.Copy(filei.ToString(), string.Format(@"{0}\pic_0{1}{2}", targetPath, pic, Path.GetExtension(filei)), true);
+                                                      File.Copy(filei, string.Format(@"{0}\pic_0{1}{2}", targetPath, pic, Path.GetExtension(filei)), true);
                                                       pic++;
                                                   }
                                                   FeedBackCreateZipFile(targetPath, logPath);
@@ -202,8 +202,8 @@ namespace CommonRegister.Views
                                               if (Directory.Exists(targetPath))
                                                   Directory.Delete(targetPath, true);
 
-                                              isresult = DllWrapper.FeedBack.FeedBack.SendMail(
-                                                  _pid, emailText, contentext, imgFilesPath);
+                                              isSent = DllWrapper.FeedBack.FeedBack.SendMail(
+                                                  _pid, emailText, contentText, imgFilesPath);
                                           }
                                           catch (Exception ex)
                                           {
@@ -212,14 +212,14 @@ namespace CommonRegister.Views
                                           finally
                                           {
                                               // Runs on every path, including after a logged
-                                              // exception. isresult stays false unless SendMail
+                                              // exception. isSent stays false unless SendMail
                                               // returned true, so any earlier failure shows
                                               // SendFailed and re-enables Submit.
-                                              Application.Current.Dispatcher.Invoke(new Action(() =>
+                                              Application.Current.Dispatcher.Invoke(() =>
                                                   {
                                                       try
                                                       {
-                                                          if (isresult)
+                                                          if (isSent)
                                                           {
                                                               this.Hide();
                                                               dialogMessageBox.FeedBackMessageBox(FeedBackState.SendSuccess);
@@ -234,7 +234,7 @@ namespace CommonRegister.Views
                                                       // enabled again only here, so a second send cannot
                                                       // begin while one is running.
                                                       this.btn_Submit.IsEnabled = true;
-                                                  }));
+                                                  });
                                           }
                                       });
             // ShowDialog blocks here until the dialog closes. The background task reaches the
@@ -333,20 +333,20 @@ namespace CommonRegister.Views
             switch (imgNameFileList.Count)
             {
                 case 0:
-                    imgName1Txt.Content = (null);
-                    imgName1Txt.ToolTip = (null);
-                    imgName2Txt.Content = (null);
-                    imgName2Txt.ToolTip = (null);
+                    imgName1Txt.Content = null;
+                    imgName1Txt.ToolTip = null;
+                    imgName2Txt.Content = null;
+                    imgName2Txt.ToolTip = null;
                     imgNameFilePath1 = null;
                     imgNameFilePath2 = null;
                     mostTwoImg.Visibility = Visibility.Visible;
                     break;
                 case 1:
                     {
-                        imgName1Txt.Content = (Path.GetFileName(imgNameFileList[0].ToString()));
-                        imgName1Txt.ToolTip = (Path.GetFileName(imgNameFileList[0].ToString()));
-                        imgName2Txt.Content = (null);
-                        imgName2Txt.ToolTip = (null);
+                        imgName1Txt.Content = Path.GetFileName(imgNameFileList[0].ToString());
+                        imgName1Txt.ToolTip = Path.GetFileName(imgNameFileList[0].ToString());
+                        imgName2Txt.Content = null;
+                        imgName2Txt.ToolTip = null;
                         imgNameFilePath1 = imgNameFileList[0].ToString();
                         imgNameFilePath2 = null;
                         addImg.IsEnabled = true;
@@ -355,10 +355,10 @@ namespace CommonRegister.Views
                     break;
                 case 2:
                     {
-                        imgName1Txt.Content = (Path.GetFileName(imgNameFileList[0].ToString()));
-                        imgName1Txt.ToolTip = (Path.GetFileName(imgNameFileList[0].ToString()));
-                        imgName2Txt.Content = (Path.GetFileName(imgNameFileList[1].ToString()));
-                        imgName2Txt.ToolTip = (Path.GetFileName(imgNameFileList[1].ToString()));
+                        imgName1Txt.Content = Path.GetFileName(imgNameFileList[0].ToString());
+                        imgName1Txt.ToolTip = Path.GetFileName(imgNameFileList[0].ToString());
+                        imgName2Txt.Content = Path.GetFileName(imgNameFileList[1].ToString());
+                        imgName2Txt.ToolTip = Path.GetFileName(imgNameFileList[1].ToString());
                         imgNameFilePath1 = imgNameFileList[0].ToString();
                         imgNameFilePath2 = imgNameFileList[1].ToString();
                         addImg.IsEnabled = false;

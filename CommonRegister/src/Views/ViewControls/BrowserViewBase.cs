@@ -30,10 +30,10 @@ namespace CommonRegister.Views.ViewControls
         /// </summary>
         public void InvokeScript(string scriptName, params object[] param)
         {
-            Dispatcher.Invoke(new Action(() =>
+            Dispatcher.Invoke(() =>
             {
                 BrowserInvokeScript(scriptName, param);
-            }));
+            });
         }
         protected virtual void BrowserInvokeScript(string scriptName, object[] param)
         {

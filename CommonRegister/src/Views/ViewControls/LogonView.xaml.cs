@@ -153,12 +153,12 @@ namespace CommonRegister.Views.ViewControls
         }
         #endregion
         #region 验证结果
-        internal override void OnViewShowResult(EnumResultType iresult, ViewDataBase operateResultInfo)
+        internal override void OnViewShowResult(EnumResultType resultType, ViewDataBase operateResultInfo)
         {
-            base.OnViewShowResult(iresult, operateResultInfo);
+            base.OnViewShowResult(resultType, operateResultInfo);
             // Input is unlocked for every result, including ones the switch does not handle.
             this.EnableUI(true);
-            switch (iresult)
+            switch (resultType)
             {
                 case EnumResultType.LogonSuccess:
                     //通知客户端，可以允许AI登录了
@@ -220,10 +220,10 @@ namespace CommonRegister.Views.ViewControls
         {
             // Queued at Loaded priority so ActualHeight has been measured before it is copied to
             // the banner.
-            this.Dispatcher.Invoke(new Action(() =>
+            this.Dispatcher.Invoke(() =>
             {
                 this._gridContentBanner.Height = gridContent.ActualHeight;
-            }), DispatcherPriority.Loaded);
+            }, DispatcherPriority.Loaded);
         }
         #endregion
     }
